@@ -5,7 +5,6 @@ namespace Darklands.CharacterGeneration
 
     using Darklands.Common;
     using Darklands.Common.Data;
-    using Darklands.Common.RandomGeneration;
 
     using Darklands.CharacterGeneration.DataModel;
 

@@ -1,5 +1,6 @@
 using System;
 using Darklands.Common;
+using Equipment = Darklands.Common.Equipment;
 
 namespace Darklands.Combat
 {

@@ -1,7 +1,6 @@
 using System;
 using Darklands.Combat;
 using SdlDotNet.Input;
-using Darklands.AppEngine;
 using System.Windows.Forms;
 using SdlDotNet.Graphics;
 using System.Drawing;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml.Linq;
 using SdlDotNet.Graphics.Primitives;
 using System.Drawing;
@@ -12,7 +13,7 @@ namespace Darklands.Common
         public const int DAY = 1440; // A day has 1440 minutes.
 
         // Converts from MTime (a string in the form [D]HHMM) to minutes.
-        public static int MTimeToMinutes(string mtime)
+        public static int MTimeToMinutes(this string mtime)
         {
             int ret = 0;
 
@@ -76,7 +77,7 @@ namespace Darklands.Common
         /// Both ends are inclusive. If the first bound is not smaller, the bounds are swapped, so
         /// the test is always between the lower and higher value.
         /// </summary>
-        public static bool TestWithinTime(string range, int test)
+        public static bool TestWithinTime(this string range, int test)
         {
             string[] split = range.Split(new char[] {'-'});
 

@@ -11,7 +11,6 @@ using Darklands.Common;
 using Darklands.UI;
 using Darklands.UI.Collections;
 using Darklands.UI.Controls;
-using Darklands.WorldInterface.Adventures;
 
 namespace Darklands.WorldGeneration
 {
