@@ -638,7 +638,9 @@ namespace Darklands.CharacterGeneration
 			}
 			if (disposing)
 			{
-				// Disposes every phase's button group, then the shared UI.
+				// Disposes every phase's button group, then the shared UI. The selected stat or
+				// skill block is let go first, so later screens never send input to it.
+				InputManager.SelectedSection = null;
 				foreach (TextButtonCollection collection in this.buttons.Values)
 				{
 					collection.Dispose();

@@ -865,8 +865,8 @@ namespace Darklands.CharacterGeneration
                     occData.PotentialSkillBonus[Skill.Ride] = 2;
                     occData.PotentialSkillBonus[Skill.WoodWise] = 4;
 
-                    // Exclusion rejects anyone who has already held any of these clerical
-                    // occupations, so a character can be a novice only once and only before them.
+                    // Exclusion rejects anyone who comes straight from one of these clerical
+                    // occupations, so a novice cannot serve two terms in a row.
                     occData.OccupationValidatior = new OccupationHistoryValidator(PreviousOccupationValidations.Exclusion, "Abbot", "Bishop", "Friar", "Monk/Nun",
                                                                                   "Novice Monk/Nun", "Priest");
                     break;
@@ -1937,8 +1937,8 @@ namespace Darklands.CharacterGeneration
                     occData.PotentialSkillBonus[Skill.Ride] = 2;
                     occData.PotentialSkillBonus[Skill.WoodWise] = 2;
 
-                    // Both non-age routes also demand Exclusion of "Apprentice Craftsman", so a
-                    // character cannot serve the apprenticeship twice.
+                    // Both non-age routes also demand Exclusion of "Apprentice Craftsman", so one
+                    // apprenticeship cannot follow straight on another.
                     occData.OccupationValidatior = new OccupationOrValidator
                         (
                             new OccupationValidator[] 

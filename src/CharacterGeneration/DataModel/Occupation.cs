@@ -6,8 +6,8 @@ using System.Xml.Serialization;
 namespace Darklands.CharacterGeneration.DataModel
 {
     /// <summary>
-    /// Name and ExperiencePoints are stored as XML attributes; the validator is excluded from XML
-    /// serialization.
+    /// Name and ExperiencePoints are stored as XML attributes; the validator tree is stored with
+    /// the occupation, so the list read back from Data\Occupations keeps its rules.
     /// </summary>
     [Serializable]
     public class Occupation : ICloneable
@@ -27,7 +27,6 @@ namespace Darklands.CharacterGeneration.DataModel
         public SkillArray PotentialSkillBonus { get; set; }
         [XmlAttribute()]
         public int ExperiencePoints { get; set; }
-        [XmlIgnore()]
         public OccupationValidator OccupationValidatior { get; set; }
         public int Formulae { get; set; }
         public int Saints { get; set; }
