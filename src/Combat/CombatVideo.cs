@@ -172,7 +172,7 @@ namespace Darklands.Combat
 
             // The result only shows once the result timer reaches 2600, so the final blows and
             // knockouts play out first.
-            if (state.result != CombatState.BattleResult.None)
+            if (state.result != CombatResult.InProgress)
                 if (state.resultTimer >= 2600)
                     DrawResult(surface);
         }
