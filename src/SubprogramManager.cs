@@ -80,6 +80,13 @@ namespace Darklands
                 CurrentSubprogram.SubprogramFinished += SubprogramFinished;
             }
 
+            // An adventure finishes only to start a battle, fought by the party.
+            if (prevSubprog is AdventureSubprogram)
+            {
+                CurrentSubprogram = new CombatSubprogram(GlobalState.heroes.FindAll(h => h != null));
+                CurrentSubprogram.SubprogramFinished += SubprogramFinished;
+            }
+
 			if (prevSubprog is WorldGenerationSubprogram)
 			{
 				WorldGenerationSubprogramFinishedEventArgs worldgenArgs = e as WorldGenerationSubprogramFinishedEventArgs;
