@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Darklands.CharacterGeneration;
+using Darklands.CharacterGeneration.DataModel;
+using Darklands.Common;
+using Darklands.Common.Equipment;
+using SdlDotNet.Input;
+using Xunit;
+
+namespace Darklands.Tests
+{
+    public class CharacterGenerationTests
+    {
+        private static void ClickMenu(CharacterGenerationSubprogram screen, int line)
+        {
+            // Each screen's menu stacks its buttons from (150, 100), one every 17 pixels.
+            screen.MouseMotionHandler(null, TestGame.Move(160, 107 + 17 * line));
+            screen.MouseButtonHandler(null, TestGame.Click(160, 107 + 17 * line));
+        }
+
+        private static void Type(CharacterGenerationSubprogram screen, string text)
+        {
+            foreach (char c in text)
+                screen.KeyboardHandler(null, TestGame.Press((Key)char.ToLower(c), char.IsUpper(c) ? ModifierKeys.LeftShift : ModifierKeys.None));
+        }
+
+        [Fact]
+        public void PlayerMakesACharacterWhoIsEquippedSavedAndHandedBack()
+        {
+            TestGame.Start();
+            CharacterGenerationSubprogram screen = new CharacterGenerationSubprogram();
+            CharacterGenerationFinishedEventArgs finished = null;
+            screen.SubprogramFinished += (sender, e) => finished = (CharacterGenerationFinishedEventArgs)e;
+            try
+            {
+                ClickMenu(screen, 3);
+                Type(screen, "Hanz");
+                screen.KeyboardHandler(null, TestGame.Press(Key.Backspace));
+                Type(screen, "s Egger");
+                screen.KeyboardHandler(null, TestGame.Press(Key.Return));
+                ClickMenu(screen, 4);
+                Type(screen, "Hans");
+                screen.KeyboardHandler(null, TestGame.Press(Key.Escape));
+                ClickMenu(screen, 0);
+                ClickMenu(screen, 0);
+                for (int i = 0; i < 3; i++)
+                    screen.KeyboardHandler(null, TestGame.Press(Key.RightArrow));
+                ClickMenu(screen, 0);
+                ClickMenu(screen, 0);
+                screen.KeyboardHandler(null, TestGame.Press(Key.RightArrow));
+                ClickMenu(screen, 1);
+            }
+            finally
+            {
+                screen.Dispose();
+            }
+
+            Character hans = finished.GeneratedCharacter;
+            Assert.Equal("Hans Egger", hans.FullName);
+            Assert.Equal("Hans", hans.NickName);
+            Assert.Equal(20, hans.Age);
+            Assert.NotNull(hans.EquipedWeapon);
+            Character saved = Helpers.ReadFromXml<Character>("Data/Characters/Hans" + hans.Id + ".xml");
+            Assert.Equal(hans.Skills[Skill.WeaponEdged], saved.Skills[Skill.WeaponEdged]);
+            Assert.Equal(hans.EquipedWeapon.Name, saved.EquipedWeapon.Name);
+            File.Delete("Data/Characters/Hans" + hans.Id + ".xml");
+        }
+    }
+}
