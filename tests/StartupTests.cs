@@ -55,7 +55,7 @@ namespace Darklands.Tests
             world.MouseButtonHandler(null, TestGame.Click(180, 129));
 
             CombatSubprogram battle = Assert.IsType<CombatSubprogram>(manager.CurrentSubprogram);
-            CombatState state = (CombatState)typeof(CombatSubprogram).GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(battle);
+            CombatState state = TestGame.Field<CombatState>(battle, "state");
             Assert.Equal(4, state.heroes.Count(h => h != null));
             Assert.Equal(4, state.enemies.Count);
             battle.Dispose();

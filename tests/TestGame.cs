@@ -36,6 +36,14 @@ namespace Darklands.Tests
         {
         }
 
+        /// <summary>
+        /// A private field of a screen, such as its state, which the tests read and arrange.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         public static MouseButtonEventArgs Click(int x, int y, MouseButton button = MouseButton.PrimaryButton)
         {
             return new MouseButtonEventArgs(button, true, new Point(x, y));
