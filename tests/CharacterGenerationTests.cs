@@ -33,6 +33,7 @@ namespace Darklands.Tests
             TestGame.Start();
             CharacterGenerationSubprogram screen = new CharacterGenerationSubprogram();
             CharacterGenerationFinishedEventArgs finished = null;
+            int saintsShown = -1;
             screen.SubprogramFinished += (sender, e) => finished = (CharacterGenerationFinishedEventArgs)e;
             try
             {
@@ -51,6 +52,12 @@ namespace Darklands.Tests
                 ClickMenu(screen, 0);
                 ClickMenu(screen, 0);
                 screen.KeyboardHandler(null, TestGame.Press(Key.RightArrow));
+                // The saints known so far show on the scroll until the next click.
+                screen.MouseButtonHandler(null, TestGame.Click(400, 380));
+                Assert.True(Darklands.CharacterGeneration.UI.modScrollOverlay.IsVisible);
+                saintsShown = Darklands.CharacterGeneration.UI.modScrollOverlay.InformationList.Count;
+                screen.MouseButtonHandler(null, TestGame.Click(400, 380));
+                Assert.False(Darklands.CharacterGeneration.UI.modScrollOverlay.IsVisible);
                 ClickMenu(screen, 1);
             }
             finally
@@ -63,6 +70,7 @@ namespace Darklands.Tests
             Assert.Equal("Hans", hans.NickName);
             Assert.Equal(20, hans.Age);
             Assert.NotNull(hans.EquipedWeapon);
+            Assert.Equal(hans.Saints.Count, saintsShown);
             Character saved = Helpers.ReadFromXml<Character>("Data/Characters/Hans" + hans.Id + ".xml");
             Assert.Equal(hans.Skills[Skill.WeaponEdged], saved.Skills[Skill.WeaponEdged]);
             Assert.Equal(hans.EquipedWeapon.Name, saved.EquipedWeapon.Name);
