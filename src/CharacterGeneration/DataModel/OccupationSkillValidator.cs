@@ -38,25 +38,7 @@ namespace Darklands.CharacterGeneration.DataModel
 		/// </summary>
 		public override bool Validate( OccupationCharacter character )
 		{
-			switch ( Validation )
-			{
-				case IntegerOccupationValidations.GreaterThan:
-					return character.Character.Skills[ Skill ] > Value;
-				case IntegerOccupationValidations.LessThan:
-					return character.Character.Skills[ Skill ] < Value;
-				case IntegerOccupationValidations.EqualTo:
-					return character.Character.Skills[ Skill ] == Value;
-				case IntegerOccupationValidations.GreaterThanOrEqualTo:
-					return character.Character.Skills[ Skill ] >= Value;
-				case IntegerOccupationValidations.LessThanOrEqualTo:
-					return character.Character.Skills[ Skill ] <= Value;
-				case IntegerOccupationValidations.NotEqualTo:
-					return character.Character.Skills[ Skill ] != Value;
-				// An unset or unknown comparison is treated as a configuration error rather than
-				// silently passing or failing.
-				default:
-					throw new InvalidOperationException();
-			}
+			return Validation.Compare( character.Character.Skills[ Skill ], Value );
 		}
 	}
 }
