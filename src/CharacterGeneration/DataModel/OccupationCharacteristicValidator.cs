@@ -27,11 +27,8 @@ namespace Darklands.CharacterGeneration.DataModel
         }
 
         public OccupationCharacteristicValidator(Characteristics characteristic, IntegerOccupationValidations validation, int value)
-            : this()
+            : this(characteristic, validation, new[] { value })
         {
-            Characteristic = characteristic;
-            Validation = validation;
-            Values.Add(value);
         }
 
         public OccupationCharacteristicValidator(Characteristics characteristic, IntegerOccupationValidations validation, params Childhoods[] childhoods)
