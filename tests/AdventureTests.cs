@@ -196,6 +196,9 @@ namespace Darklands.Tests
             // One line of text from y 42, 20 pixels a line; each '~' adds 8 pixels.
             Assert.Equal(new Rectangle(144, 62, 440, 20), areas[0]);
             Assert.Equal(62 + 2 * 20 + 2 * 8, areas[3].Y);
+            // A blank paragraph is not drawn, so it takes no line above the options.
+            Assert.Equal(62, new AdventureVideo().GetOptionAreas(new Card(XElement.Parse(
+                "<Card><Text>Short text.</Text><Text> </Text><Option text='One' /></Card>")))[0].Y);
             Assert.Empty(new AdventureVideo().GetOptionAreas(null));
         }
 

@@ -94,6 +94,7 @@ namespace Darklands.Tests
             Assert.False(hunter.Validate(Make(20, Childhoods.CountryCrafts, "Clerk")));
             Assert.True(hunter.Validate(Make(20, Childhoods.WealthyUrban, "Clerk", "Soldier")));
             Assert.True(knight.Validate(courtier));
+            Assert.True(OccupationManager.OccupationList["Recruit"].Validate(Make(15, Childhoods.Nobility)));
             courtier.Character.Skills[Skill.Virtue] = 16;
             Assert.False(knight.Validate(courtier));
 
@@ -150,6 +151,17 @@ namespace Darklands.Tests
             stats[Stat.Charisma] = 30;
             character.IncreaseStat(Stat.Charisma);
             Assert.Equal(30, stats[Stat.Charisma]);
+            // Neither an occupation's bonus nor a stat of 40 or more goes below where it started.
+            Occupation bonus = new Occupation();
+            bonus.StatBonus[Stat.Strength] = 2;
+            character.CurrentOccupation = bonus;
+            character.Character.MaximumStats[Stat.Endurance] = 40;
+            character.Character.CurrentStats[Stat.Endurance] = 40;
+            character.DecreaseStat(Stat.Strength);
+            character.DecreaseStat(Stat.Endurance);
+            Assert.Equal(character.Character.MaximumStats[Stat.Strength] + 2, character.Character.CurrentStats[Stat.Strength]);
+            Assert.Equal(40, character.Character.CurrentStats[Stat.Endurance]);
+            Assert.Equal(20, character.CurrentOccupation.ExperiencePoints);
 
             character.CurrentOccupation.ExperiencePoints = 10;
             character.CurrentOccupation.PotentialSkillBonus[Skill.Heal] = 2;
@@ -170,6 +182,14 @@ namespace Darklands.Tests
             character.Character.Skills[Skill.Ride] = 80;
             character.IncreaseSkill(Skill.Ride);
             Assert.Equal(7, character.CurrentOccupation.ExperiencePoints);
+            // A raise the points cannot pay for does not happen.
+            character.CurrentOccupation.ExperiencePoints = 1;
+            character.CurrentOccupation.PotentialSkillBonus[Skill.Heal] = 1;
+            character.Character.Skills[Skill.Heal] = 49;
+            character.IncreaseSkill(Skill.Heal);
+            Assert.Equal(49, character.Character.Skills[Skill.Heal]);
+            Assert.Equal(1, character.CurrentOccupation.ExperiencePoints);
+            Assert.Equal(1, character.CurrentOccupation.PotentialSkillBonus[Skill.Heal]);
         }
 
         [Fact]

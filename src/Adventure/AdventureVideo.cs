@@ -16,6 +16,7 @@ namespace Darklands.Adventure
 		public AdventureState state;
 
 		public SdlDotNet.Graphics.Font font;
+		private SdlDotNet.Graphics.Font statFont;
 
 		private Sprite backgroundSprite;
 		private Color fadeColor, textColor;
@@ -34,6 +35,8 @@ namespace Darklands.Adventure
 			Mouse.ShowCursor = false;
 
 			font = new SdlDotNet.Graphics.Font("Graphics\\Arial.ttf",16);
+			statFont = new SdlDotNet.Graphics.Font("Graphics\\Arial.ttf", 16);
+			statFont.Bold = true;
 			
 			backgroundSprite = new Sprite();
 
@@ -59,16 +62,16 @@ namespace Darklands.Adventure
 			if (card == null)
 				return areas;
 
-			// spacers is never incremented here, so body text adds no spacer height; DrawText
-			// computes optionsStart the same way and the two must stay in step or clicks miss the
-			// drawn choices.
+			// spacers is never incremented here, so body text adds no spacer height; blank wrapped
+			// lines are not counted, as DrawText skips them. The two must stay in step or clicks miss
+			// the drawn choices.
 			int lines = 0, spacers = 0;
 			List<string> wtext;
 
 			foreach (string text in card.text)
 			{
 				wtext = DLVideo.WordWrap(text, MAX_TEXT_WIDTH, font);
-				lines += wtext.Count;
+				lines += wtext.Count(line => line.Trim().Length != 0);
 			}
 
 			int optionsStart = TEXT_Y + lines * LINE_HEIGHT + spacers * SPACER_HEIGHT;
@@ -301,8 +304,7 @@ namespace Darklands.Adventure
 
 			Color textColor = (position == GlobalState.leader) ? color_gold : Color.White;
 
-			SdlDotNet.Graphics.Font font = new SdlDotNet.Graphics.Font("Graphics\\Arial.ttf", 16);
-			font.Bold = true;
+			SdlDotNet.Graphics.Font font = statFont;
 
 			TextSprite nameSprite = new TextSprite(character.NickName, font, textColor);
 			surface.Blit(nameSprite, new Point(NAME_X, NAME_Y));
@@ -343,7 +345,7 @@ namespace Darklands.Adventure
 
 			for (int x = 0; x < STATS_BAR_WIDTH; x++)
 				for (int y = 0; y < STATS_BAR_HEIGHT; y++)
-					surface.Draw(new Point(STATS_X + 2 * STATS_OFFSET + x, STATS_Y + y), (y < filled) ? Color.Yellow : color_gold);
+					surface.Draw(new Point(STATS_X + 2 * STATS_OFFSET + x, STATS_Y + y), (y < filled) ? Color.White : color_gold);
 		}
 	}
 }

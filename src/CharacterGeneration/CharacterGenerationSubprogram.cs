@@ -368,6 +368,7 @@ namespace Darklands.CharacterGeneration
 
 		private void EnterNickname(object sender, MouseButtonEventArgs e)
 		{
+			UI.modNicknamePlateOverlay.NameEntered -= this.NicknameEntered;
 			UI.modNicknamePlateOverlay.NameEntered += this.NicknameEntered;
 			UI.modNicknamePlateOverlay.Show();
 		}
@@ -379,6 +380,7 @@ namespace Darklands.CharacterGeneration
 
 		private void EnterName(object sender, MouseButtonEventArgs e)
 		{
+			UI.modNamePlateOverlay.NameEntered -= this.NameEntered;
 			UI.modNamePlateOverlay.NameEntered += this.NameEntered;
 			UI.modNamePlateOverlay.Show();
 		}
@@ -508,6 +510,7 @@ namespace Darklands.CharacterGeneration
 		{
 			// Discarding a character always starts over with a fresh male one at the first phase.
 			this.state.DisplayCharacter = this.factory.GenerateNewCharacter(Genders.Male);
+			this.buttons[CharacterGenerationPhase.NewCharacter]["ChangeGender"].ChangeText(0, "Make him a woman");
 			this.ChangePhase(CharacterGenerationPhase.NewCharacter);
 			// Clears the skill selection so it does not carry into the next character's occupation
 			// screen.
@@ -639,8 +642,11 @@ namespace Darklands.CharacterGeneration
 			if (disposing)
 			{
 				// Disposes every phase's button group, then the shared UI. The selected stat or
-				// skill block is let go first, so later screens never send input to it.
+				// skill block and the shared name dialogs are let go first, so later screens never
+				// send input to this one.
 				InputManager.SelectedSection = null;
+				UI.modNamePlateOverlay.NameEntered -= this.NameEntered;
+				UI.modNicknamePlateOverlay.NameEntered -= this.NicknameEntered;
 				foreach (TextButtonCollection collection in this.buttons.Values)
 				{
 					collection.Dispose();

@@ -246,9 +246,9 @@ namespace Darklands.CharacterGeneration
             // refund 2, 29 and below refund 1.
             if (Character.CurrentStats[stat] < 40)
             {
-                // Below 40 a stat never drops under its MaximumStats value, so bought points are
-                // the only ones refunded.
-                if (Character.CurrentStats[stat] > Character.MaximumStats[stat])
+                // A stat never drops under its MaximumStats value plus the occupation's bonus, so
+                // bought points are the only ones refunded.
+                if (Character.CurrentStats[stat] > Character.MaximumStats[stat] + this.CurrentOccupation.StatBonus[stat])
                 {
                     if (Character.CurrentStats[stat] <= 29)
                     {
@@ -262,9 +262,8 @@ namespace Darklands.CharacterGeneration
                     }                  
                 }
             }
-            else
+            else if (Character.CurrentStats[stat] > Character.MaximumStats[stat] + this.CurrentOccupation.StatBonus[stat])
             {
-                // From 40 up no floor check is made before lowering.
                 this.CurrentOccupation.ExperiencePoints += 3;
                 Character.CurrentStats[stat]--;
             }            
@@ -282,27 +281,29 @@ namespace Darklands.CharacterGeneration
             {
                 // Cost rises with the skill value: 1 point below 49, 2 from 49 to 78, 3 from 79 to
                 // 98.
+                // A raise that the remaining points cannot pay for, or past 99, does not happen and
+                // uses no potential point.
                 if (this.Character.Skills[skill] < 79)
                 {
                     if (this.Character.Skills[skill] < 49)
                     {
                         this.Character.Skills[skill]++;
                         this.CurrentOccupation.ExperiencePoints -= 1;
+                        this.CurrentOccupation.PotentialSkillBonus[skill]--;
                     }
-                    else
+                    else if (this.CurrentOccupation.ExperiencePoints > 1)
                     {
                         this.Character.Skills[skill]+=1;
                         this.CurrentOccupation.ExperiencePoints -= 2;
+                        this.CurrentOccupation.PotentialSkillBonus[skill]--;
                     }
                 }
-                else if(this.Character.Skills[skill] < 99)
+                else if(this.Character.Skills[skill] < 99 && this.CurrentOccupation.ExperiencePoints > 2)
                 {
                     this.Character.Skills[skill]+=1;
                     this.CurrentOccupation.ExperiencePoints -= 3;
+                    this.CurrentOccupation.PotentialSkillBonus[skill]--;
                 }
-                // A single point of experience is enough to pass the check above, so a 2 or 3
-                // point raise can leave the balance negative.
-                this.CurrentOccupation.PotentialSkillBonus[skill]--;
             }
         }
         

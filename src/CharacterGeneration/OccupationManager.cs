@@ -151,13 +151,13 @@ namespace Darklands.CharacterGeneration
                     occData.StartingArmor.Add("CuirbouilliVitals");
                     occData.StartingArmor.Add("LeatherLimbs");
 
-                    // Both checks must hold: the age rule uses GreaterThan with 30, and the
+                    // Both checks must hold: the age rule takes only those under 30, and the
                     // history rule excludes anyone who has already been a Recruit.
                     occData.OccupationValidatior = new OccupationAndValidator
                         (
                             new OccupationValidator[]
                             {
-                                new OccupationCharacteristicValidator(Characteristics.Age,IntegerOccupationValidations.GreaterThan,30),                                
+                                new OccupationCharacteristicValidator(Characteristics.Age,IntegerOccupationValidations.LessThan,30),                                
                                 new OccupationHistoryValidator(PreviousOccupationValidations.Exclusion,"Recruit")
                             }
                         );

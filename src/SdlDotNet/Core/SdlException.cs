@@ -11,9 +11,9 @@ namespace SdlDotNet.Core
     [Serializable]
     public class SdlException : System.Exception
     {
-        public SdlException()
+        public SdlException() :
+            base(Generate().Message)
         {
-            Generate();
         }
 
         public SdlException(string message) : 
