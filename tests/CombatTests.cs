@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using Darklands.Combat;
 using Darklands.Common;
 using Darklands.Common.Equipment;
@@ -98,6 +99,14 @@ namespace Darklands.Tests
             hero.character.VitalsArmor.Weight = 30;
             Assert.Equal(Encumbrance.Light, hero.character.Encumbrance);
             Assert.Equal(110, hero.AttackDelay());
+            // Each point of weapon skill short of the weapon's recommendation costs 2%.
+            MethodInfo skill = typeof(CombatCalculator).GetMethod("CalculateSkill", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (Skill each in Enum.GetValues(typeof(Skill)))
+                hero.character.Skills[each] = hero.character.EquipedWeapon.Skill;
+            double trained = (double)skill.Invoke(null, new object[] { hero });
+            foreach (Skill each in Enum.GetValues(typeof(Skill)))
+                hero.character.Skills[each] = hero.character.EquipedWeapon.Skill - 10;
+            Assert.Equal(0.1 + 10 * 0.02, trained - (double)skill.Invoke(null, new object[] { hero }), 6);
             hero.command = ActorCommand.Berserk;
             hero.character.VitalsArmor.Weight = 50;
             Assert.Equal(Encumbrance.Laden, hero.character.Encumbrance);
@@ -139,6 +148,7 @@ namespace Darklands.Tests
             Assert.Equal(Actor.ActionType.Knockback, enemy.action);
             Assert.Equal(1500, enemy.immobilizeTimer);
             Assert.True(enemy.character.CurrentStats[Stat.Endurance] < startEndurance);
+            Assert.Equal(new PointF(8, -48), Entity.state.damageSprites.Single().screenOffset);
 
             enemy.location = enemy.nextLocation = new PointF(28, 10);
             hero.location = hero.nextLocation = new PointF(20, 10);
@@ -161,14 +171,54 @@ namespace Darklands.Tests
             LinkedList<Point> path = map.AStar(state, hero, new Point(1, 1), new Point(6, 1));
             Assert.Equal(new Point(6, 1), path.Last.Value);
             Assert.Contains(new Point(3, 7), path);
+            // The shortest way, one diagonal and six straight steps, not the first way found.
+            string[] rows = { ".....#", ".#.##.", "......", "..##..", "......", "#..#.#" };
+            Map small = new Map(6, 6);
+            for (int x = 0; x < 6; x++)
+                for (int y = 0; y < 6; y++)
+                    small.tiles[x, y].passable = rows[y][x] == '.';
+            LinkedList<Point> shortest = small.AStar(state, hero, new Point(1, 0), new Point(3, 4));
+            Assert.Equal(1.414 + 6, shortest.Zip(new[] { new Point(1, 0) }.Concat(shortest), (a, b) => a.X != b.X && a.Y != b.Y ? 1.414 : 1).Sum(), 6);
             Assert.All(path.Zip(path.Skip(1), (a, b) => Math.Max(Math.Abs(a.X - b.X), Math.Abs(a.Y - b.Y))), step => Assert.Equal(1, step));
 
             enemy.location = new PointF(3, 7);
             Assert.Null(map.AStar(state, hero, new Point(1, 1), new Point(6, 1)));
             Assert.Equal(new Point(3, 7), map.AStar(state, hero, new Point(1, 1), new Point(3, 7)).Last.Value);
+            Assert.Equal(new[] { new Point(3, 7) }, map.AStar(state, hero, new Point(2, 7), new Point(3, 7)));
             Assert.True(map.IsBlocked(new PointF(3, 7), state, hero, false));
             Assert.False(map.IsBlocked(new PointF(3, 7), state, enemy, false));
             Assert.True(map.IsBlocked(new PointF(8, 0), state, hero, false));
+        }
+
+        [Fact]
+        public void AFleeingHeroLetsGoOfItsTargetAndRunsForTheGround()
+        {
+            Actor hero, enemy;
+            Duel(2, out hero, out enemy);
+            hero.animation = CombatResourceLoader.LoadCombatSprite("E03");
+            hero._weaponDesignator = "SW";
+            hero.speed = 0.05f;
+            hero.location = hero.nextLocation = new PointF(10.5f, 10);
+            hero.command = ActorCommand.Flee;
+            hero.groundGoal = new Point(0, 10);
+            hero.Update(16);
+            Assert.Null(hero.target);
+            Assert.Equal(new PointF(0, 10), hero.nextLocation);
+
+            // A step is speed + 0.5 long whatever the distance, and the animation keeps the
+            // fractions of its steps: 0.8 and 0.8 make one.
+            hero.Update(16);
+            Assert.Equal(10.5f - 0.55f, hero.location.X, 4);
+            Assert.Equal(1, hero.sequenceStep);
+        }
+
+        [Fact]
+        public void AFullPartyMeetsAsManyEnemies()
+        {
+            TestGame.Start();
+            CombatSubprogram battle = new CombatSubprogram(Enumerable.Range(0, 5).Select(i => new Character(true)).ToList());
+            Assert.Equal(5, TestGame.Field<CombatState>(battle, "state").enemies.Count);
+            battle.Dispose();
         }
 
         [Fact]

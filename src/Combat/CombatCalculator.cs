@@ -246,7 +246,7 @@ namespace Darklands.Combat
             double skillTrainingRecommendation = (double)weapon.Skill / 100.0;
 
             if (skillLevel < skillTrainingRecommendation)
-                modifier -= (skillTrainingRecommendation - skillLevel) * 0.02;
+                modifier -= (weapon.Skill - actor.character.Skills[skill]) * 0.02;
             // 2% better for each point over max_strength recommendation
             if (charStrength > weapon.MaxStrength)
                 modifier += (charStrength - weapon.MaxStrength) * 0.02;

@@ -18,7 +18,7 @@ namespace Darklands.Combat {
         internal bool friendly;
         internal int value, ttl;
         internal PointF screenOffset;
-        SdlDotNet.Graphics.Font font;
+        static SdlDotNet.Graphics.Font font;
         TextSprite ts;
 
         /// <summary>
@@ -31,12 +31,15 @@ namespace Darklands.Combat {
 
         public DamageSprite(PointF location, PointF screenOffset, bool friendly, int value) {
             this.location = location;
+            this.screenOffset = screenOffset;
             this.friendly = friendly;
             this.value = value;
             // Time to live in the same units as the ticks passed to Update, so 1500 lasts 1.5
             // seconds of elapsed ticks.
             ttl = 1500;
-            font = new SdlDotNet.Graphics.Font("Graphics\\Arial.ttf", 16);
+            // One font serves every damage number.
+            if (font == null)
+                font = new SdlDotNet.Graphics.Font("Graphics\\Arial.ttf", 16);
             // Friendly damage is drawn white and hostile damage red; the text is fixed here, so
             // value changes later are not shown.
             ts = new TextSprite(value.ToString(), font, friendly ? Color.White : Color.Red);
@@ -44,6 +47,9 @@ namespace Darklands.Combat {
 
         internal void Update(int ticksElapsed) {
             ttl -= ticksElapsed;
+            // An expired number is removed right after this update, so its text is let go here.
+            if (ttl < 0)
+                ts.Surface.Dispose();
             // Drift is per call rather than per tick, so the rise speed depends on the update
             // rate.
             location.Y -= .5f;

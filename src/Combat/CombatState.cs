@@ -122,9 +122,15 @@ namespace Darklands.Combat
             }
 
             // Walk and Flee head for the ground goal; once the actor stands on it, both command
-            // and action drop back to Wait.
+            // and action drop back to Wait. A fleeing actor lets go of its target, as a Flee order
+            // given by a click does, so the target does not take over the path below.
             if (command == ActorCommand.Walk || command == ActorCommand.Flee)
             {
+                if (command == ActorCommand.Flee && target != null)
+                {
+                    target = null;
+                    action = ActionType.Walk;
+                }
                 bool shouldTrack = PathToTarget(groundGoal);
                 if (!shouldTrack)
                 {

@@ -118,8 +118,8 @@ namespace Darklands.Combat {
         /// </summary>
         void LoadEnemies() {
             Animator casper = CombatResourceLoader.LoadCombatSprite("E03");
-            // Only four names exist, so more than four heroes would overrun this array.
-            string[] names = new string[] { "1", "2", "3", "4" };
+            // One name for each of the MAX_HEROES hero slots.
+            string[] names = new string[] { "1", "2", "3", "4", "5" };
             int heroCount = 0;
             foreach (Ally ally in state.heroes)
                 if (ally != null) ++heroCount;

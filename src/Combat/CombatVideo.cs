@@ -32,6 +32,8 @@ namespace Darklands.Combat
         private Surface walkCursor = new Surface("Graphics\\FX\\WalkCursor.png");
         private Surface dontWalkCursor = new Surface("Graphics\\FX\\DontWalkCursor.png");
         private Surface targetOverlay = new Surface("Graphics\\FX\\Target.png");
+        private Font bigfont = new Font("Graphics\\Arial.ttf", 16);
+        private Font resultFont = new Font("Graphics\\Arial.ttf", 30);
 
         private CombatState state;
 
@@ -107,6 +109,7 @@ namespace Darklands.Combat
         {            
             mapSurface = new Surface(CombatVideo.MAP_SURFACE_X, CombatVideo.MAP_SURFACE_Y);
             statSurface = new Surface(CombatVideo.STATBLOCK_WIDTH, CombatVideo.MAP_SURFACE_Y);
+            bigfont.Bold = true;
             this.state = state;
         }
 
@@ -186,10 +189,9 @@ namespace Darklands.Combat
         public void DrawResult(Surface surface)
         {
             int margin = 4;
-            Font font = new Font("Graphics\\Arial.ttf", 30);
             TextSprite resultMessage = new TextSprite(
                 String.Format("Battle Results: {0}", state.result.ToString()),
-                font, Color.White);
+                resultFont, Color.White);
             
             surface.Draw(
                 new Box(
@@ -203,6 +205,7 @@ namespace Darklands.Combat
                     ), Color.DarkGray);
 
             surface.Blit(resultMessage, new Point(320 - resultMessage.Width / 2, 200 - resultMessage.Height / 2));
+            resultMessage.Surface.Dispose();
 
         }
 
@@ -317,10 +320,9 @@ namespace Darklands.Combat
             else
                 charColor = deSelHeroColor;
 
-            Font bigfont = new Font("Graphics\\Arial.ttf", 16);
-            bigfont.Bold = true;
             TextSprite charName = new TextSprite(actor.character.NickName, bigfont, charColor);
             surface.Blit(charName, new Point(nameX, idY));
+            charName.Surface.Dispose();
 
             string status = "-";
             if (actor.IsConscious)
@@ -355,21 +357,25 @@ namespace Darklands.Combat
 
                 TextSprite statusStr = new TextSprite(status, bigfont, charColor);
                 surface.Blit(statusStr, new Point(numberX, numberY));
+                statusStr.Surface.Dispose();
 
                 int stat = actor.character.CurrentStats[Stat.Strength];
                 TextSprite enStr = new TextSprite(stat.ToString(), bigfont, charColor);
                 surface.Blit(enStr,
                     new Point(statNumberX - enStr.Width / 2, numberY));
+                enStr.Surface.Dispose();
 
                 stat = actor.character.CurrentStats[Stat.Endurance];
                 TextSprite ftStr = new TextSprite(stat.ToString(), bigfont, charColor);
                 surface.Blit(ftStr,
                     new Point(statNumberX - ftStr.Width / 2 + 1 * statBarSpace, numberY));
+                ftStr.Surface.Dispose();
 
                 stat = actor.character.CurrentStats[Stat.DivineFavor];
                 TextSprite dfStr = new TextSprite(stat.ToString(), bigfont, charColor);
                 surface.Blit(dfStr,
                     new Point(statNumberX - dfStr.Width / 2 + 2 * statBarSpace, numberY));
+                dfStr.Surface.Dispose();
 
                 // Bars fill from the bottom: the top (1 - ratio) part is white, e.g. 6 of 10
                 // Strength leaves the top 12 of 30 pixels white.
@@ -405,7 +411,7 @@ namespace Darklands.Combat
                     {
                         surface.Draw(
                             new Point(statBarX + 2 * statBarSpace + i, statBarY + j),
-                            (j < height) ? Color.Yellow : selHeroColor);
+                            (j < height) ? Color.White : selHeroColor);
                     }
                 }
 
@@ -446,7 +452,7 @@ namespace Darklands.Combat
                         {
                             surface.Draw(
                                 new Point(targetBarX + 2 * statBarSpace + i, statBarY + j),
-                                (j < height) ? Color.Yellow : selHeroColor);
+                                (j < height) ? Color.White : selHeroColor);
                         }
                     }
                 }

@@ -23,6 +23,7 @@ namespace Darklands.Combat
         protected Direction _facing = Direction.North;
 
         private int size;
+        private float stepFraction;
 
         public abstract bool IsBlocking();
 
@@ -45,14 +46,17 @@ namespace Darklands.Combat
 
         public virtual bool Update(int ticksElapsed)
         {
-            // Truncated on each call: 16 ticks × speed 0.05 × CombatSpeed 1 = 0.8 adds nothing.
-            // The static state must be set before any Update.
-            sequenceStep += (int)Math.Truncate(ticksElapsed * speed * state.CombatSpeed);
+            // The fraction left over is kept for the next call, so 16 ticks × speed 0.05 ×
+            // CombatSpeed 1 = 0.8 still advances the sequence every other call. The static state
+            // must be set before any Update.
+            stepFraction += ticksElapsed * speed * state.CombatSpeed;
+            sequenceStep += (int)Math.Truncate(stepFraction);
+            stepFraction -= (float)Math.Truncate(stepFraction);
             sprite.Surface = sequence.Frame(sequenceStep);
             System.Drawing.PointF vec = GetVector(location, nextLocation);
-            int mag = GetVectorLength(vec);
-            // The length is truncated to int, so anything under 1 unit away snaps to nextLocation;
-            // this also keeps the division below off zero.
+            float mag = (float)Math.Sqrt(vec.X * vec.X + vec.Y * vec.Y);
+            // Anything under 1 unit away snaps to nextLocation; this also keeps the division below
+            // off zero.
             if (mag < 1)
             {
                 location = nextLocation;

@@ -116,7 +116,7 @@ namespace Darklands.Combat
 
             foreach (var neighbor in GetNeighbors(origin, true))
             {
-                if (IsBlocked(neighbor.Key, state, mover, true))
+                if (!neighbor.Key.Equals(target) && IsBlocked(neighbor.Key, state, mover, true))
                     continue; // blocked, skip.
 
                 aStarQueue.Enqueue(neighbor.Key, neighbor.Value);
@@ -124,23 +124,25 @@ namespace Darklands.Combat
                 aStarCost[neighbor.Key.X, neighbor.Key.Y] = neighbor.Value;
             }
 
-            // Process queue until it's empty or target was found.
-            while (aStarCost[target.X, target.Y] == double.PositiveInfinity && aStarQueue.Count > 0)
+            // Process queue until it's empty or the target comes out of it, its cost then final.
+            while (aStarQueue.Count > 0)
             {
                 var item = aStarQueue.Dequeue();
+                if (item.Value.Equals(target))
+                    break;
 
+                // item.Priority also holds the heuristic, so the stored cost is the one to build on.
+                double cost = aStarCost[item.Value.X, item.Value.Y];
                 foreach (var neighbor in GetNeighbors(item.Value, true))
                 {
-                    // item.Priority already includes the heuristic added at enqueue, so costs grow
-                    // by the guessed distance as well as the step cost.
-                    if (aStarCost[neighbor.Key.X, neighbor.Key.Y] > item.Priority + neighbor.Value)
+                    if (aStarCost[neighbor.Key.X, neighbor.Key.Y] > cost + neighbor.Value)
                     {
                         // The target is exempt from the blocking check so an occupied goal can
                         // still be reached.
                         if (!neighbor.Key.Equals(target) && IsBlocked(neighbor.Key, state, mover, true))
                             continue; // blocked, skip.
 
-                        aStarCost[neighbor.Key.X, neighbor.Key.Y] = item.Priority + neighbor.Value;
+                        aStarCost[neighbor.Key.X, neighbor.Key.Y] = cost + neighbor.Value;
                         aStarFrom[neighbor.Key.X, neighbor.Key.Y] = item.Value;
                         // Reenqueue with the sum of the priority and a heuristic for
                         // how close to the target this is element is guessed to be.
@@ -148,7 +150,7 @@ namespace Darklands.Combat
                               (neighbor.Key.X - target.X) * (neighbor.Key.X - target.X) +
                               (neighbor.Key.Y - target.Y) * (neighbor.Key.Y - target.Y)
                           );
-                        aStarQueue.Enqueue(neighbor.Key, item.Priority + neighbor.Value + heuristic);
+                        aStarQueue.Enqueue(neighbor.Key, cost + neighbor.Value + heuristic);
                     }
                 }
             }
