@@ -6,6 +6,7 @@ using System.Linq;
 using System.Resources;
 using System.Text;
 using Darklands.Common;
+using Darklands.Common.Alchemy;
 using Darklands.Common.Equipment;
 using Darklands.Common.Religion;
 using Darklands.UI;
@@ -22,7 +23,8 @@ namespace Darklands.Tests
         public void PicFileDecodesPaletteAndRunLengthPixels()
         {
             PicFile pic = new PicFile();
-            pic.Load(File.ReadAllBytes("Data/TEST.PIC"), true);
+            Assert.True(pic.Load(File.ReadAllBytes("Data/TEST.PIC"), true));
+            Assert.True(new PicFile().Load("Data/TEST.PIC"));
 
             Assert.Equal(4, pic.Width);
             Assert.Equal(3, pic.Height);
@@ -31,6 +33,35 @@ namespace Darklands.Tests
             Assert.Equal(Color.FromArgb(252, 0, 0).ToArgb(), pic.GetPixelColor(0, 0).ToArgb());
             Assert.Equal(Color.FromArgb(0, 252, 0).ToArgb(), pic.Image.GetPixel(1, 1).ToArgb());
             Assert.Equal(0, pic.GetPixelValue(9, 9));
+        }
+
+        [Fact]
+        public void BuffersLoadSaveAndRefillFromEmpty()
+        {
+            string path = Path.GetTempFileName();
+            Buf buf = new Buf();
+            Assert.True(buf.LoadFromFile(path));
+            Assert.True(buf.SaveToFile(path));
+            buf.Write(new byte[] { 1, 2, 3, 4 }, 4);
+            buf.SetBufLen(0);
+            buf.WriteByte(5);
+            buf.Write(new byte[] { 6 }, 1);
+            Assert.True(buf.SaveToFile(path));
+            Assert.Equal(new byte[] { 5, 6 }, File.ReadAllBytes(path));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void RandomFormulaeAndSaintsRunOutWhenTheCharacterKnowsThemAll()
+        {
+            TestGame.Start();
+            Character scholar = new Character();
+            scholar.Formulae.AddRange(AlchemyDataProvider.Formulae.Skip(1).Select(f => f.Name));
+            Assert.Equal(AlchemyDataProvider.Formulae[0].Name, AlchemyDataProvider.GetRandomFormula(scholar).Name);
+            scholar.Formulae.Add(AlchemyDataProvider.Formulae[0].Name);
+            Assert.Null(AlchemyDataProvider.GetRandomFormula(scholar));
+            scholar.Saints.AddRange(ReligionDataProvider.Saints.Select(s => s.Name));
+            Assert.Null(ReligionDataProvider.GetRandomSaint(scholar));
         }
 
         [Fact]
@@ -48,6 +79,7 @@ namespace Darklands.Tests
             Assert.True(harbour.hasDocks && harbour.hasPawnShop && harbour.hasFortress && !harbour.hasUniversity);
             Assert.True(walled.hasCathedral && !walled.hasFortress && walled.hasUniversity);
             Assert.Equal("A walled city around a great cathedral.", walled.Description);
+            Assert.Same(harbour, file.GetCityFromXY(125, 84));
             Dictionary<string, string> variables = walled.GetCityVariables();
             Assert.Equal("RULED", variables["CITY_TYPE_POLITICAL"]);
             Assert.Equal("Rathaus", variables["CITY_TOWN_HALL"]);

@@ -542,11 +542,16 @@ namespace Darklands.CharacterGeneration
 			character.BaseSkillLevels = (SkillArray)character.Character.Skills.Clone();
 			for (int i = 0; i < character.CurrentOccupation.Formulae; i++)
 			{
-				character.Character.Formulae.Add(AlchemyDataProvider.GetRandomFormula(this.character.Character).Name);
+				// One who already knows every formula, or every saint, learns no more.
+				Formula formula = AlchemyDataProvider.GetRandomFormula(this.character.Character);
+				if (formula != null)
+					character.Character.Formulae.Add(formula.Name);
 			}
 			for (int i = 0; i < character.CurrentOccupation.Saints; i++)
 			{
-				character.Character.Saints.Add(ReligionDataProvider.GetRandomSaint(this.character.Character).Name);
+				Saint saint = ReligionDataProvider.GetRandomSaint(this.character.Character);
+				if (saint != null)
+					character.Character.Saints.Add(saint.Name);
 			}
 			// Selects the first skill so keyboard changes work without a click.
 			UI.btnSkillBlock.SelectedIndex = 0;

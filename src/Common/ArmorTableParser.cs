@@ -25,6 +25,9 @@ namespace Darklands.Common
                     //Parse each line
                     Armor armor = new Armor();
                     string line = sr.ReadLine();
+                    // Blank lines, such as one at the end of the file, hold no armour.
+                    if (line.Trim().Length == 0)
+                        continue;
                     // Columns must be separated by exactly one space, since each extra space adds
                     // an empty entry and shifts every later field.
                     string[] lineParts = line.Split(" ".ToCharArray());

@@ -114,10 +114,11 @@ namespace Darklands.Common
 	        bool success=true;
 
 	        try {
-		        // Zero or negative lengths drop the array but leave BufAlloc unchanged, so a later
-		        // SetBufLen within that old size sets BufLen over a null array.
+		        // Zero or negative lengths drop the array and its allocation, so a later length
+		        // reallocates.
 		        if(NewLen<=0) {		//They are wanting to zero things out
 			        BufLen = 0;
+			        BufAlloc = 0;
 			        if(buf!=null) {
 				        buf = null;
 			        }
@@ -152,6 +153,7 @@ namespace Darklands.Common
 	        try {
 		        if(NewLen<=0) {		//They are wanting to zero thinkgs out
 			        BufLen = 0;
+			        BufAlloc = 0;
 			        if(buf != null) {
 				        buf = null;
 			        }
@@ -482,10 +484,11 @@ namespace Darklands.Common
 	        bool success=false;
 
 	        if(File.Exists(Filename)) {
-		        FileStream file = File.Open(Filename,FileMode.Open,FileAccess.Read,FileShare.Read);
-		        if(file!=null) {
-			        success = LoadFromFile(file);
-			        file.Close();
+		        using(FileStream file = File.Open(Filename,FileMode.Open,FileAccess.Read,FileShare.Read)) {
+			        if(file!=null) {
+				        success = LoadFromFile(file);
+				        file.Close();
+			        }
 		        }
 	        }
 
@@ -502,13 +505,11 @@ namespace Darklands.Common
         {
 	        bool success=false;
 
-	        try {
-		        FileStream file = File.Open(Filename,FileMode.Create,FileAccess.ReadWrite,FileShare.None);
+	        using(FileStream file = File.Open(Filename,FileMode.Create,FileAccess.ReadWrite,FileShare.None)) {
 		        if(file!=null) {
 			        success = SaveToFile(file);
 			        file.Close();
 		        }
-	        } finally {
 	        }
 
 	        return success;
@@ -531,7 +532,9 @@ namespace Darklands.Common
 	        Length = (int)(file.Length - file.Seek(0,SeekOrigin.Current));
 	        SetLen(Length);
 
-	        Length = file.Read(buf,0,Length);
+	        // An empty stream leaves no array to read into, and nothing to read.
+	        if(Length>0)
+		        Length = file.Read(buf,0,Length);
 	        // A single Read call may return fewer bytes than requested, so the length is trimmed
 	        // to what actually arrived.
 	        SetLen(Length);
@@ -551,8 +554,10 @@ namespace Darklands.Common
         {
 	        bool success=false;
 
-	        // This writes from offset zero regardless of ReadPos.
-	        file.Write(buf,0,GetLen());
+	        // This writes from offset zero regardless of ReadPos; a buffer that never held data has
+	        // no array and writes nothing.
+	        if(GetLen()>0)
+		        file.Write(buf,0,GetLen());
 
 	        success = true;
 

@@ -88,7 +88,7 @@ namespace Darklands.Common
         public bool Load(string Filename)
         {
             var retval = false;
-            var fi = File.OpenRead(Filename);
+            using (var fi = File.OpenRead(Filename))
             if (fi != null)
             {
                 this.fileBits = new byte[fi.Length];
@@ -103,7 +103,7 @@ namespace Darklands.Common
         public bool LoadDescriptions(string Filename)
         {
             var retval = false;
-            var fi = File.OpenRead(Filename);
+            using (var fi = File.OpenRead(Filename))
             if (fi != null)
             {
                 this.fileBits = new byte[fi.Length];
@@ -147,6 +147,7 @@ namespace Darklands.Common
                 // the parse partway through.
                 this.CitiesByName.Add(city.CityName, city);
                 this.CitiesByIndex.Add(i, city);
+                this.CitiesByLoc[this.calcEstimatedLoc(city.ExitPoint.X, city.ExitPoint.Y)] = city;
 
                 this.cities.Add(city);
             }
@@ -474,7 +475,7 @@ namespace Darklands.Common
         protected int calcEstimatedLoc(int x, int y)
         {
             // Buckets coordinates into 10-unit cells. For example, (123, 47) becomes (12 << 16) +
-            // 4 = 786436. Nothing in the shown code fills CitiesByLoc.
+            // 4 = 786436. Parse files each city under the cell of its exit point.
             return (((x / 10) & 0xffff) << 16) + ((y / 10) & 0xffff);
         }
 

@@ -36,8 +36,10 @@ namespace Darklands.Common
         /// </summary>
         public static Surface ResizeSurface(Surface old, double scale, bool convert)
         {
+            // The converted copy is only a step towards the scaled one, so it is let go at once.
             if (convert)
-                return ConvertSurface(old).CreateScaledSurface(scale, false);
+                using (Surface converted = ConvertSurface(old))
+                    return converted.CreateScaledSurface(scale, false);
             else
                 return old.CreateScaledSurface(scale, false);
         }

@@ -81,8 +81,8 @@ namespace Darklands.Common
 		public event EventHandler<SubprogramFinishedEventArgs> SubprogramFinished;
 
 		/// <summary>
-		/// The flag makes repeated Dispose calls dispose the menu only once. The background surface
-		/// is not disposed here.
+		/// The flag makes repeated Dispose calls dispose the menu and the background surface only
+		/// once.
 		/// </summary>
 		private void Dispose(bool disposing)
 		{
@@ -90,6 +90,7 @@ namespace Darklands.Common
 			if (disposing)
 			{
 				menu.Dispose();
+				background.Dispose();
 			}
 			disposed = true;
 		}

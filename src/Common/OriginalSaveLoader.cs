@@ -9,11 +9,13 @@ namespace Darklands.Common {
             if (!File.Exists(path))
                 throw new Exception(String.Format("Failed to find save file at {0}", path));
 
-			var file = File.OpenRead(path);
+			OriginalSaveLoaderState loader;
+			using (var file = File.OpenRead(path))
+			{
+				loader = new OriginalSaveLoaderState(file);
 
-			var loader = new OriginalSaveLoaderState(file);
-
-			loader.Load();
+				loader.Load();
+			}
 			
 			Console.Out.WriteLine("Location: " + loader.curr_location_name);
 			Console.Out.WriteLine("Game name: " + loader.save_game_label);

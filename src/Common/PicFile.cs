@@ -103,8 +103,8 @@ using System.Drawing;
                         break;
                     default:
                         {
-                            String s = String.Format("You have found an unknown InternalData format!\nFormat ID= %c%c (0x%4x)", (char)(Code & 0xff), (char)((Code >> 8)  & 0xff), Code);
-                            s.Replace("\n", " : ");
+                            String s = String.Format("You have found an unknown InternalData format!\nFormat ID= {0}{1} (0x{2:x4})", (char)(Code & 0xff), (char)((Code >> 8)  & 0xff), Code);
+                            s = s.Replace("\n", " : ");
                             Debug.WriteLine(s + "\n");
                             throw new Exception(s);
                         }
@@ -113,6 +113,7 @@ using System.Drawing;
             }
 
             ConvertToImage();
+            retval = true;
         }
         return retval;
     }
@@ -152,8 +153,8 @@ using System.Drawing;
                         break;
                     default:
                         {
-                            String s = String.Format("You have found an unknown InternalData format!\nFormat ID= %c%c (0x%4x)", (char)(Code & 0xff), (char)((Code >> 8) & 0xff), Code);
-                            s.Replace("\n", " : ");
+                            String s = String.Format("You have found an unknown InternalData format!\nFormat ID= {0}{1} (0x{2:x4})", (char)(Code & 0xff), (char)((Code >> 8) & 0xff), Code);
+                            s = s.Replace("\n", " : ");
                             Debug.WriteLine(s + "\n");
                             throw new Exception(s);
                         }
@@ -161,6 +162,7 @@ using System.Drawing;
             }
 
             ConvertToImage();
+            retval = true;
         }
 
         return retval;
@@ -214,7 +216,7 @@ using System.Drawing;
         Palette[2] = Color.FromArgb(0, 168, 0);
         Palette[3] = Color.FromArgb(0, 168, 168);
         Palette[4] = Color.FromArgb(168, 0, 0);
-        Palette[5] = Color.FromArgb(0, 0, 0);	
+        Palette[5] = Color.FromArgb(168, 0, 168);	
         Palette[6] = Color.FromArgb(168, 84, 0);
         Palette[7] = Color.FromArgb(168, 168, 168);
         Palette[8] = Color.FromArgb(84, 84, 84);

@@ -18,6 +18,9 @@ namespace Darklands.Common
                     Weapon weapon = new Weapon();
 
 					string nextLine = reader.ReadLine();
+                    // Blank lines, such as one at the end of the file, hold no weapon.
+                    if (nextLine.Trim().Length == 0)
+                        continue;
 					string[] splitLine = nextLine.Split(" ".ToCharArray());
 
                     if (splitLine.Length < 3)

@@ -58,9 +58,10 @@ namespace Darklands.Common.Alchemy
                 formula = GetFormula(tenth);
             }
 
-            // Redraws by recursion until it finds a formula the character lacks. If the character
-            // knows every formula in all three groups, the recursion never ends and the stack
-            // overflows.
+            // Redraws by recursion until it finds a formula the character lacks. A character who
+            // knows every formula in all three groups gets none.
+            if (eleventh.Concat(twelth).Concat(tenth).All(f => character.Formulae.Contains(f.Name)))
+                return null;
             return !character.Formulae.Contains(formula.Name) ? formula : GetRandomFormula(character);
         }
 

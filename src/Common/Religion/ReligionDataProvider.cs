@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace Darklands.Common.Religion
 {
@@ -28,6 +29,9 @@ namespace Darklands.Common.Religion
         /// </summary>
         public static Saint GetRandomSaint(Character character)
         {
+            // A character who knows every saint gets none.
+            if (Saints.All(s => character.Saints.Contains(s.Name)))
+                return null;
             int index = random.Next(0, Saints.Count);
             Saint saint = Saints[index];
 

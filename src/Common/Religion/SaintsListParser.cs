@@ -16,6 +16,9 @@ namespace Darklands.Common.Religion
                     Saint saint = new Saint();
 
                     string nextLine = reader.ReadLine();
+                    // Blank lines, such as one at the end of the file, hold no saint.
+                    if (nextLine.Trim().Length == 0)
+                        continue;
                     // Expects lines like "NAME [virtue v, min-max df, chance %]: effect"; a line
                     // without "[" or its fields throws.
                     string[] stats = nextLine.Split("[".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
