@@ -220,9 +220,40 @@ namespace Darklands.Tests
 
                 // Removing the selected button clears the selection and closes the gap.
                 Point oldTop = list["Two"].Location;
-                list.Remove(list["Two"]);
+                SelectableTextButton removed = list["Two"];
+                list.Remove(removed);
+                removed.Dispose();
                 Assert.Null(list.SelectedIndex);
                 Assert.Equal(oldTop, list["Three"].Location);
+
+                // Later buttons keep to the menu's rows, and a selection after a removed button
+                // stays on its button.
+                int row = list["Three"].Location.Y - list["One"].Location.Y;
+                list.Add(new SelectableTextButton("Four") { Name = "Four" });
+                list.Add(new SelectableTextButton("Five") { Name = "Five" });
+                Assert.Equal(300 + 3 * row, list["Five"].Location.Y);
+                list.SelectedIndex = 2;
+                removed = list["One"];
+                list.Remove(removed);
+                removed.Dispose();
+                Assert.Equal(1, list.SelectedIndex);
+                InputManager.KeyboardHandler(null, TestGame.Press(Key.DownArrow));
+                Assert.True(list["Five"].IsSelected);
+
+                // A button put in through the indexer takes clicks.
+                list[0] = new SelectableTextButton("Six") { Name = "Six", Location = list["Three"].Location };
+                Point six = list["Six"].Boundaries.Location;
+                six.Offset(2, 2);
+                InputManager.MouseButtonHandler(null, TestGame.Click(six.X, six.Y));
+                Assert.Equal(0, list.SelectedIndex);
+
+                // Clearing a menu with a selection starts it afresh.
+                list.SelectedIndex = 2;
+                list.Clear();
+                list.Add(new SelectableTextButton("Seven") { Name = "Seven" });
+                InputManager.KeyboardHandler(null, TestGame.Press(Key.DownArrow));
+                Assert.Equal(0, list.SelectedIndex);
+                Assert.Equal(new Point(300, 300), list["Seven"].Location);
             }
             finally
             {

@@ -73,6 +73,7 @@ namespace Darklands.WorldGeneration
             menu.Add(btnBeginAdventure);
 
             disposableItems.Add(menu);
+            disposableItems.Add(backround);
 
             bclAvailableHeroes = new SelectableTextButtonCollection(400, 42);
             bclAvailableHeroes.Name = "AvailableList";

@@ -56,7 +56,7 @@ namespace Darklands.UI.Collections
         Dictionary<int, int> spacingExceptions;
 
         /// <summary>
-        /// Maps a button index to extra vertical pixels inserted before the button at that index.
+        /// Maps a button index to extra vertical pixels inserted after the button at that index.
         /// </summary>
         public Dictionary<int, int> SpacingExceptions
         {
@@ -259,9 +259,8 @@ namespace Darklands.UI.Collections
 
             button.Location = this.nextTopLeft;
             
-            // Exceptions are checked against the index of the button after this one. For example,
-            // with entry {2: 10}, adding the second button moves every later button 10 pixels
-            // down.
+            // Exceptions are checked against the index of this button. For example, with entry
+            // {2: 10}, adding the third button moves every later button 10 pixels down.
             if (this.SpacingExceptions.Keys.Contains(this.Count))
             {
                 this.bumper += this.SpacingExceptions[this.Count];
@@ -310,6 +309,7 @@ namespace Darklands.UI.Collections
                 }
 
                 this.buttonList[index] = value;
+                value.Click += new EventHandler<MouseButtonEventArgs>(this.ButtonClicked);
             }
         }
 
@@ -326,6 +326,10 @@ namespace Darklands.UI.Collections
             }
             
             this.buttonList.Clear();
+            // The next buttons start a fresh menu from the top.
+            this.selectedIndex = null;
+            this.nextTopLeft = this.topLeft;
+            this.bumper = 0;
         }
 
         public bool Contains(SelectableTextButton item)
@@ -358,9 +362,11 @@ namespace Darklands.UI.Collections
                 this.SelectedIndex = null;
             }
 
-            // Move this element's indeces around to fill in a hole if it's present
-            this.topLeft = item.Location;
-            this.nextTopLeft = this.topLeft;
+            // Move this element's indeces around to fill in a hole if it's present; the menu's
+            // origin stays, and the last slot freed is where the next button goes.
+            Point hole = item.Location;
+            this.nextTopLeft = hole;
+            int removedIndex = this.buttonList.IndexOf(item);
 
             // Each button after the removed one moves into the slot of the button before it,
             // closing the gap.
@@ -372,13 +378,18 @@ namespace Darklands.UI.Collections
                 if(thisButtonIndex > otherButtonIndex)
                 {
                     this.nextTopLeft = button.Location;
-                    button.Location = this.topLeft;
-                    this.topLeft = this.nextTopLeft;
+                    button.Location = hole;
+                    hole = this.nextTopLeft;
                 }   
             }
 
             item.Click -= new EventHandler<MouseButtonEventArgs>(this.ButtonClicked);
             bool didRemove = this.buttonList.Remove(item);
+            // A selection after the removed button moves up with its button.
+            if (didRemove && this.selectedIndex > removedIndex)
+            {
+                this.selectedIndex--;
+            }
 
             return didRemove;
         }

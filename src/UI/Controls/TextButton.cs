@@ -35,13 +35,16 @@ namespace Darklands.UI.Controls
 
             foreach (Text text in textControls)
             {
-                // A 0 edge is treated as unset and taken from the text, so an edge truly at 0 is
-                // replaced by the next text's value. Example: texts spanning x 10–50 and 30–90
-                // give left 10, right 90, width 80.
-                if (top == 0) top = text.Boundaries.Top;
-                if (bottom == 0) bottom = text.Boundaries.Bottom;
-                if (left == 0) left = text.Boundaries.Left;
-                if (right == 0) right = text.Boundaries.Right;
+                // The first text sets the edges and later texts only widen them, so an edge at 0
+                // is kept. Example: texts spanning x 10–50 and 30–90 give left 10, right 90,
+                // width 80.
+                if (text == textControls[0])
+                {
+                    top = text.Boundaries.Top;
+                    bottom = text.Boundaries.Bottom;
+                    left = text.Boundaries.Left;
+                    right = text.Boundaries.Right;
+                }
 
                 if (text.Boundaries.Top < top) top = text.Boundaries.Top;
                 if (text.Boundaries.Bottom > bottom) bottom = text.Boundaries.Bottom;
