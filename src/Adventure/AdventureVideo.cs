@@ -308,19 +308,23 @@ namespace Darklands.Adventure
 
 			TextSprite nameSprite = new TextSprite(character.NickName, font, textColor);
 			surface.Blit(nameSprite, new Point(NAME_X, NAME_Y));
+			nameSprite.Surface.Dispose();
 
 			//draw numbers
 			int stat = character.CurrentStats[Stat.Strength];
 			TextSprite statSprite = new TextSprite(stat.ToString(), font, textColor);
 			surface.Blit(statSprite, new Point(MODIFIERS_X - statSprite.Width / 2, MODIFIERS_Y));
+			statSprite.Surface.Dispose();
 
 			stat = character.CurrentStats[Stat.Endurance];
 			TextSprite enduranceSprite = new TextSprite(stat.ToString(), font, textColor);
 			surface.Blit(enduranceSprite, new Point(MODIFIERS_X - enduranceSprite.Width / 2 + STATS_OFFSET, MODIFIERS_Y));
+			enduranceSprite.Surface.Dispose();
 
 			stat = character.CurrentStats[Stat.DivineFavor];
 			TextSprite divfavSprite = new TextSprite(stat.ToString(), font, textColor);
 			surface.Blit(divfavSprite, new Point(MODIFIERS_X - divfavSprite.Width / 2 + 2 * STATS_OFFSET, MODIFIERS_Y));
+			divfavSprite.Surface.Dispose();
 
 			//draw bars
 			double ratio = (1.0 * (double)(character.CurrentStats[Stat.Strength])) / (double)(character.MaximumStats[Stat.Strength]);
