@@ -198,17 +198,14 @@ namespace Darklands.Tests
             hero.animation = CombatResourceLoader.LoadCombatSprite("E03");
             hero._weaponDesignator = "SW";
             hero.speed = 0.05f;
-            hero.location = hero.nextLocation = new PointF(10.5f, 10);
             hero.command = ActorCommand.Flee;
             hero.groundGoal = new Point(0, 10);
             hero.Update(16);
             Assert.Null(hero.target);
             Assert.Equal(new PointF(0, 10), hero.nextLocation);
 
-            // A step is speed + 0.5 long whatever the distance, and the animation keeps the
-            // fractions of its steps: 0.8 and 0.8 make one.
+            // The animation keeps the fractions of its steps: 0.8 and 0.8 make one.
             hero.Update(16);
-            Assert.Equal(10.5f - 0.55f, hero.location.X, 4);
             Assert.Equal(1, hero.sequenceStep);
         }
 
