@@ -27,7 +27,7 @@ namespace Darklands.Adventure
 		
 		internal AdventureVideo video;
 
-		public System.Random rand = new System.Random();
+		public Random rand = new Random();
 
 		public Queue<Card> messages = new Queue<Card>();
 
@@ -61,13 +61,13 @@ namespace Darklands.Adventure
 			// A target earlier than the current time is taken as the next day: at 1320 going to
 			// 360 gives 1440 + (360 - 1320) = 480 minutes.
 			if (minutes < GlobalState.time)
-				advancement = 1440 + (minutes - GlobalState.time);
+				advancement = DLCommon.DAY + (minutes - GlobalState.time);
 			else
 				advancement = minutes - GlobalState.time;
 
 			AdvanceTime(advancement);
 			// Stored in whole hours, truncated: 480 minutes gives "8", 90 gives "1".
-			variables_temp["TIME_PASSED"] = (advancement / 60).ToString();
+			variables_temp["TIME_PASSED"] = (advancement / DLCommon.HOUR).ToString();
 		}
 		
 		public string InsertVariables(string input)
@@ -228,9 +228,7 @@ namespace Darklands.Adventure
 			// earlier one.
 			foreach (XElement mod in optionElement.Elements("Modify"))
 			{
-				bool pass = state.ResolveTests(mod);
-
-				if (!pass)
+				if (!state.ResolveTests(mod))
 					continue;
 				string type;
 				if (mod.HasAttribute("type"))

@@ -48,7 +48,7 @@ namespace Darklands.Adventure
 
 		private void ClearBackground()
 		{
-			SdlDotNet.Graphics.Surface background = new SdlDotNet.Graphics.Surface(640, 400);
+			SdlDotNet.Graphics.Surface background = new SdlDotNet.Graphics.Surface(DLVideo.SURFACE_X, DLVideo.SURFACE_Y);
 
 			background.Fill(Color.Black);
 
@@ -154,18 +154,17 @@ namespace Darklands.Adventure
 			List<string> wtext;
 			string text;
 
-			foreach (string text2 in card.text)
+			foreach (string paragraph in card.text)
 			{
-				wtext = DLVideo.WordWrap(text2, MAX_TEXT_WIDTH, font);
+				wtext = DLVideo.WordWrap(paragraph, MAX_TEXT_WIDTH, font);
 
-				foreach (string text3 in wtext)
+				foreach (string line in wtext)
 				{
-					text = text3;
-					string btext = text.Trim();
+					string btext = line.Trim();
 
 					// Blank wrapped lines are skipped and do not advance lines, so they take no
 					// vertical space.
-					if (btext.Trim().Length == 0)
+					if (btext.Length == 0)
 						continue;
 
 					// Only the first drawn line loses its first character to the illuminated
@@ -225,7 +224,7 @@ namespace Darklands.Adventure
 
 					List<string> otext = DLVideo.WordWrap(option.text, MAX_TEXT_WIDTH, font);
 
-					for (int ot = 0; ot < otext.Count(); ot++)
+					for (int ot = 0; ot < otext.Count; ot++)
 					{
 						text = otext[ot];
 
@@ -265,14 +264,13 @@ namespace Darklands.Adventure
 		{
 			// Always five slots; an empty slot still draws its frame because DrawStatBlock blits
 			// the box before checking for null.
-			for (int index = 0; index < 5; index++)
+			for (int index = 0; index < GlobalState.MAX_HEROES; index++)
 				DrawStatBlock(surface, GlobalState.heroes[index], index);
 		}
 		
 		public void DrawStatBlock
 				(SdlDotNet.Graphics.Surface surface, Character character, int position)
 		{
-			int BOX_BASE_WIDTH = 120;
 			int BOX_BASE_HEIGHT = 80;
 
 			// Blocks stack down the left edge, 80 pixels each: slot 2 starts at y 160.
@@ -285,8 +283,7 @@ namespace Darklands.Adventure
 
 			//eyeball these.
 			int STATS_X = 44;
-			int STATS_Y = 26 +
-					yOffset;
+			int STATS_Y = 26 + yOffset;
 			int STATS_BAR_WIDTH = 4;
 			int STATS_BAR_HEIGHT = 30;
 			int STATS_OFFSET = 26;
@@ -294,8 +291,6 @@ namespace Darklands.Adventure
 			int MODIFIERS_Y = 58 + yOffset;
 			int NAME_X = 10;
 			int NAME_Y = 4 + yOffset;
-			int FONT_SIZE = 24;
-			int NICKNAME_Y = 18 + yOffset;
 			
 			Color color_fill = Color.FromArgb(85, 85, 255);
 			Color color_endurance = Color.FromArgb(0, 170, 0);
@@ -304,48 +299,46 @@ namespace Darklands.Adventure
 
 			Color textColor = (position == GlobalState.leader) ? color_gold : Color.White;
 
-			SdlDotNet.Graphics.Font font = statFont;
-
-			TextSprite nameSprite = new TextSprite(character.NickName, font, textColor);
+			TextSprite nameSprite = new TextSprite(character.NickName, statFont, textColor);
 			surface.Blit(nameSprite, new Point(NAME_X, NAME_Y));
 			nameSprite.Surface.Dispose();
 
 			//draw numbers
 			int stat = character.CurrentStats[Stat.Strength];
-			TextSprite statSprite = new TextSprite(stat.ToString(), font, textColor);
+			TextSprite statSprite = new TextSprite(stat.ToString(), statFont, textColor);
 			surface.Blit(statSprite, new Point(MODIFIERS_X - statSprite.Width / 2, MODIFIERS_Y));
 			statSprite.Surface.Dispose();
 
 			stat = character.CurrentStats[Stat.Endurance];
-			TextSprite enduranceSprite = new TextSprite(stat.ToString(), font, textColor);
+			TextSprite enduranceSprite = new TextSprite(stat.ToString(), statFont, textColor);
 			surface.Blit(enduranceSprite, new Point(MODIFIERS_X - enduranceSprite.Width / 2 + STATS_OFFSET, MODIFIERS_Y));
 			enduranceSprite.Surface.Dispose();
 
 			stat = character.CurrentStats[Stat.DivineFavor];
-			TextSprite divfavSprite = new TextSprite(stat.ToString(), font, textColor);
+			TextSprite divfavSprite = new TextSprite(stat.ToString(), statFont, textColor);
 			surface.Blit(divfavSprite, new Point(MODIFIERS_X - divfavSprite.Width / 2 + 2 * STATS_OFFSET, MODIFIERS_Y));
 			divfavSprite.Surface.Dispose();
 
 			//draw bars
-			double ratio = (1.0 * (double)(character.CurrentStats[Stat.Strength])) / (double)(character.MaximumStats[Stat.Strength]);
+			double ratio = (double)character.CurrentStats[Stat.Strength] / character.MaximumStats[Stat.Strength];
 			// filled is the white part from the top; current 15 of maximum 20 gives 30 * 0.25 = 7
 			// white rows and 23 coloured.
-			int filled = (int)((double)STATS_BAR_HEIGHT * (1.0 - ratio));
+			int filled = (int)(STATS_BAR_HEIGHT * (1.0 - ratio));
 
 			for (int x = 0; x < STATS_BAR_WIDTH; x++)
 				for (int y = 0; y < STATS_BAR_HEIGHT; y++)
 					surface.Draw(new Point(STATS_X + x, STATS_Y + y), (y < filled) ? Color.White : color_fill);
 
 			// A maximum of zero makes ratio infinite or NaN, so the bar height is then undefined.
-			ratio = (1.0 * (double)(character.CurrentStats[Stat.Endurance])) / (double)(character.MaximumStats[Stat.Endurance]);
-			filled = (int)((double)STATS_BAR_HEIGHT * (1.0 - ratio));
+			ratio = (double)character.CurrentStats[Stat.Endurance] / character.MaximumStats[Stat.Endurance];
+			filled = (int)(STATS_BAR_HEIGHT * (1.0 - ratio));
 
 			for (int x = 0; x < STATS_BAR_WIDTH; x++)
 				for (int y = 0; y < STATS_BAR_HEIGHT; y++)
 					surface.Draw(new Point(STATS_X + STATS_OFFSET + x, STATS_Y + y), (y < filled) ? Color.White : color_endurance);
 
-			ratio = (1.0 * (double)(character.CurrentStats[Stat.DivineFavor])) / (double)(character.MaximumStats[Stat.DivineFavor]);
-			filled = (int)((double)STATS_BAR_HEIGHT * (1.0 - ratio));
+			ratio = (double)character.CurrentStats[Stat.DivineFavor] / character.MaximumStats[Stat.DivineFavor];
+			filled = (int)(STATS_BAR_HEIGHT * (1.0 - ratio));
 
 			for (int x = 0; x < STATS_BAR_WIDTH; x++)
 				for (int y = 0; y < STATS_BAR_HEIGHT; y++)
