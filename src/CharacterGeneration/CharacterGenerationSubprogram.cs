@@ -12,7 +12,6 @@ using Darklands.UI.Collections;
 using System.Drawing;
 using Darklands.CharacterGeneration.Collections;
 using Darklands.CharacterGeneration.DataModel;
-using System.Threading;
 using Darklands.Common.Alchemy;
 using Darklands.Common.Religion;
 using Darklands.Common.Equipment;
@@ -21,33 +20,7 @@ namespace Darklands.CharacterGeneration
 {
 	public class CharacterGenerationSubprogram : ISubprogram
 	{
-        private event EventHandler<SubprogramFinishedEventArgs> subprogramFinished;
-        public event EventHandler<SubprogramFinishedEventArgs> SubprogramFinished
-        {
-            add
-            {
-                // Lock-free subscribe: if another thread changed the field between the read and
-                // CompareExchange, the loop retries with the newer delegate so no handler is lost.
-                EventHandler<SubprogramFinishedEventArgs> eventHandler = subprogramFinished, current, updated;
-                do
-                {
-                    current = eventHandler;
-                    updated = (EventHandler<SubprogramFinishedEventArgs>)Delegate.Combine(current, value);
-                    eventHandler = Interlocked.CompareExchange(ref subprogramFinished, updated, current);
-                } while (eventHandler != current);
-            }
-            remove
-            {
-                // Same retry loop as add, so a concurrent add or remove is never overwritten.
-                EventHandler<SubprogramFinishedEventArgs> eventHandler = subprogramFinished, current, updated;
-                do
-                {
-                    current = eventHandler;
-                    updated = (EventHandler<SubprogramFinishedEventArgs>)Delegate.Remove(current, value);
-                    eventHandler = Interlocked.CompareExchange(ref subprogramFinished, updated, current);
-                } while (eventHandler != current);
-            }
-        }
+		public event EventHandler<SubprogramFinishedEventArgs> SubprogramFinished;
 		private CharacterGenerationVideo video;
 		private OccupationCharacter character;
 		private CharacterFactory factory = new CharacterFactory();
@@ -359,10 +332,10 @@ namespace Darklands.CharacterGeneration
 
 		private void Exit(object sender, MouseButtonEventArgs e)
 		{
-			if (this.subprogramFinished != null)
+			if (this.SubprogramFinished != null)
 			{
 				// A null character tells listeners the player left without creating one.
-				this.subprogramFinished(this, new CharacterGenerationFinishedEventArgs(null));
+				this.SubprogramFinished(this, new CharacterGenerationFinishedEventArgs(null));
 			}
 		}
 
@@ -456,9 +429,9 @@ namespace Darklands.CharacterGeneration
 			Helpers.WriteToXml(this.character.Character, storedCharacter.FullName);
 			// Raised only after the file has been written, so listeners can read the saved
 			// character.
-			if (this.subprogramFinished != null)
+			if (this.SubprogramFinished != null)
 			{
-				this.subprogramFinished(this, new CharacterGenerationFinishedEventArgs(this.character.Character));
+				this.SubprogramFinished(this, new CharacterGenerationFinishedEventArgs(this.character.Character));
 			}
 		}
 

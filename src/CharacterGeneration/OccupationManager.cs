@@ -81,15 +81,13 @@ namespace Darklands.CharacterGeneration
         /// <returns>True if validated, false otherwise.</returns>
         public static bool ValidateOccupation(string occupationKey, OccupationCharacter character)
         {
-            bool validated = false;
             // The indexer throws KeyNotFoundException if occupationKey was not loaded from disk.
             // Keys are file names, not display names.
             Occupation originalOccupation = OccupationList[occupationKey];
             // The validator comes from the loaded data, so eligibility follows whatever tree was
             // serialized into the file, not the switch below.
             OccupationValidator validator = originalOccupation.OccupationValidatior;
-            validated = validator.Validate(character);
-            return validated;
+            return validator.Validate(character);
         }
 
         /// <summary>

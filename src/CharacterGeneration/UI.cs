@@ -158,20 +158,18 @@ namespace Darklands.CharacterGeneration
                     accumulatedSpacing += 15;
                 }
 
-                Text txtLeft = new Text();
-                Text txtMidLeft = new Text();
-                Text txtMidRight = new Text();
-                Text txtRight = new Text();
+                Text txtAbbreviation = new Text();
+                Text txtLevel = new Text();
+                Text txtAutomaticBonus = new Text();
+                Text txtPotentialBonus = new Text();
 
-                txtLeft.DisplayText = SkillArray.Abbreviations[i].ToString();
-                txtLeft.Location = new Point(skillBlockButtonRight.X, skillBlockButtonRight.Y + skillBlocklineSpacing * i + accumulatedSpacing);
-                txtMidLeft.Location =  new Point(skillBlockButtonMidRight.X, skillBlockButtonMidRight.Y + skillBlocklineSpacing * i + accumulatedSpacing);
-                // The text variable names do not match their columns: the value texts go at X 492
-                // and 507 and a third at 559, while the abbreviation goes furthest right at X 584.
-                txtMidRight.Location =  new Point(skillBlockButtonLeft.X, skillBlockButtonLeft.Y + skillBlocklineSpacing * i + accumulatedSpacing);
-                txtRight.Location =  new Point(skillBlockButtonMidLeft.X, skillBlockButtonMidLeft.Y + skillBlocklineSpacing * i + accumulatedSpacing);
+                txtAbbreviation.DisplayText = SkillArray.Abbreviations[i].ToString();
+                txtAbbreviation.Location = new Point(skillBlockButtonRight.X, skillBlockButtonRight.Y + skillBlocklineSpacing * i + accumulatedSpacing);
+                txtLevel.Location =  new Point(skillBlockButtonMidRight.X, skillBlockButtonMidRight.Y + skillBlocklineSpacing * i + accumulatedSpacing);
+                txtAutomaticBonus.Location =  new Point(skillBlockButtonLeft.X, skillBlockButtonLeft.Y + skillBlocklineSpacing * i + accumulatedSpacing);
+                txtPotentialBonus.Location =  new Point(skillBlockButtonMidLeft.X, skillBlockButtonMidLeft.Y + skillBlocklineSpacing * i + accumulatedSpacing);
 
-                SelectableTextButton button = new SelectableTextButton(txtLeft, txtMidLeft, txtMidRight, txtRight);
+                SelectableTextButton button = new SelectableTextButton(txtAbbreviation, txtLevel, txtAutomaticBonus, txtPotentialBonus);
                 button.Name = System.Enum.GetValues(typeof(Skill)).GetValue(i).ToString();
 
                 btnSkillBlock.Add(button);
