@@ -91,8 +91,7 @@ namespace Darklands.Combat
             bool critical = Math.Abs(attackRoll - attackValue) < 0.01;
 
             // If the attack lands then we continue to decide where it hit, generate a random location in [0, 1]
-            int rn = rand.Next(0, 2);
-            Equipment.ArmorCoverageArea locationArea = (Equipment.ArmorCoverageArea) rn;
+            Equipment.ArmorCoverageArea locationArea = (Equipment.ArmorCoverageArea)rand.Next(0, 2);
 
             // .. and based on that determine which body coverage location was hit.
             Equipment.Armor armor = null;
@@ -243,7 +242,7 @@ namespace Darklands.Combat
 
             // Relevant weapon skill is reduced by 2% for each point below skill training recommendation
 
-            double skillTrainingRecommendation = (double)weapon.Skill / 100.0;
+            double skillTrainingRecommendation = weapon.Skill / 100.0;
 
             if (skillLevel < skillTrainingRecommendation)
                 modifier -= (weapon.Skill - actor.character.Skills[skill]) * 0.02;

@@ -12,7 +12,7 @@ namespace Darklands.Combat {
         public static Animator LoadCombatSprite(string file) {
             // Always reads the E03 resource set; the file argument only selects name prefixes
             // inside it.
-            System.Resources.ResourceManager rm = new System.Resources.ResourceManager("Darklands.Combat.Graphics.Animations.E03", typeof(CombatResourceLoader).Assembly);
+            ResourceManager rm = new ResourceManager("Darklands.Combat.Graphics.Animations.E03", typeof(CombatResourceLoader).Assembly);
             Animator sprite = new Animator();
             // Comma-separated list of "name walkCount combatCount" entries that drives the walk
             // and combat loading below.
@@ -45,16 +45,16 @@ namespace Darklands.Combat {
                 // Each frame lasts sectionLength, so the knockout plays over 200 and does not
                 // repeat.
                 sequence.length = deadCount * sectionLength;
-                string me = DLCommon.DIRECTION_NAMES[a].ToLower();
+                string direction = DLCommon.DIRECTION_NAMES[a].ToLower();
                 for (int b = 0; b < deadCount; ++b) {
                     sequence.sections.AddLast(new LinkedListNode<KeyValuePair<int, Surface>>(
                          new KeyValuePair<int, Surface>(
                             b * sectionLength,
-                            sprite.frames["ko_" + me + "_" + b]
+                            sprite.frames["ko_" + direction + "_" + b]
                          )
                     ));
                 }
-                sprite.sequences.Add("ko_" + me, sequence);
+                sprite.sequences.Add("ko_" + direction, sequence);
             }
 
             // Walk and combat
@@ -98,7 +98,7 @@ namespace Darklands.Combat {
                 int combatStrikeLength = 12;
                 int combatIdle = combatCount / 2;
                 for (int a = 0; a < DLCommon.DIRECTION_NAMES.Length; ++a) {
-                    string me = DLCommon.DIRECTION_NAMES[a].ToLower();
+                    string direction = DLCommon.DIRECTION_NAMES[a].ToLower();
                     Sequence sequence;
                     // walk
                     sequence = new Sequence();
@@ -108,21 +108,21 @@ namespace Darklands.Combat {
                         sequence.sections.AddLast(new LinkedListNode<KeyValuePair<int, Surface>>(
                              new KeyValuePair<int, Surface>(
                                 b * walkSectionLength,
-                                sprite.frames["walk_" + me + "_" + animationName + "_" + b]
+                                sprite.frames["walk_" + direction + "_" + animationName + "_" + b]
                              )
                         ));
                     }
-                    sprite.sequences.Add("walk_" + me + "_" + animationName, sequence);
+                    sprite.sequences.Add("walk_" + direction + "_" + animationName, sequence);
                     // Walk stand
                     sequence = new Sequence();
                     sequence.length = 1;
                     sequence.sections.AddLast(new LinkedListNode<KeyValuePair<int, Surface>>(
                          new KeyValuePair<int, Surface>(
                             1,
-                            sprite.frames["walk_" + me + "_" + animationName + "_" + 1]
+                            sprite.frames["walk_" + direction + "_" + animationName + "_" + 1]
                          )
                     ));
-                    sprite.sequences.Add("stand_" + me + "_" + animationName, sequence);
+                    sprite.sequences.Add("stand_" + direction + "_" + animationName, sequence);
                     // Combat strikes
                     sequence = new Sequence();
                     sequence.repeat = false;
@@ -133,11 +133,11 @@ namespace Darklands.Combat {
                         sequence.sections.AddLast(new LinkedListNode<KeyValuePair<int, Surface>>(
                              new KeyValuePair<int, Surface>(
                                 b * combatStrikeLength,
-                                sprite.frames["combat_" + me + "_" + animationName + "_" + b]
+                                sprite.frames["combat_" + direction + "_" + animationName + "_" + b]
                              )
                         ));
                     }
-                    sprite.sequences.Add("strike_" + me + "_" + animationName, sequence);
+                    sprite.sequences.Add("strike_" + direction + "_" + animationName, sequence);
                     // Combat duel
                     sequence = new Sequence();
                     int idleSectionLength = 1000; // The # of sections that constitute the duel.
@@ -160,11 +160,11 @@ namespace Darklands.Combat {
                         sequence.sections.AddLast(new LinkedListNode<KeyValuePair<int, Surface>>(
                              new KeyValuePair<int, Surface>(
                                 actions[b],
-                                sprite.frames["combat_" + me + "_" + animationName + "_" + times[b]]
+                                sprite.frames["combat_" + direction + "_" + animationName + "_" + times[b]]
                              )
                         ));
                     }
-                    sprite.sequences.Add("duel_" + me + "_" + animationName, sequence);
+                    sprite.sequences.Add("duel_" + direction + "_" + animationName, sequence);
                 }
             }
             return sprite;

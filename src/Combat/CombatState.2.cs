@@ -56,9 +56,9 @@ namespace Darklands.Combat {
         }
 
         internal void Draw(Surface s) {
-            // Centers the text horizontally on the location, then shifts it left by a fixed 120
-            // pixels.
-            Point p = new Point((int)(location.X - ts.Width / 2 - 8 * 15), (int)(location.Y + screenOffset.Y));
+            // Centers the text horizontally on the location, then shifts it left by the map offset,
+            // as CombatVideo.DrawEntity does for the sprites.
+            Point p = new Point((int)(location.X - ts.Width / 2 - CombatVideo.MAP_OFFSET_X), (int)(location.Y + screenOffset.Y));
             s.Blit(ts, p);
         }
     }
@@ -87,7 +87,7 @@ namespace Darklands.Combat {
         public int scrollOffsetX = 50, scrollOffsetY = -10;
         public Point cameraLocation = default(Point);
         internal List<DamageSprite> damageSprites;
-        float ce;
+        float combatSpeed;
 
         public Point currentCoords { set { } }
 
@@ -111,7 +111,7 @@ namespace Darklands.Combat {
             CombatSpeed = 1;
         }
 
-        public float CombatSpeed { get { return ce; } set { ce = value; } }
+        public float CombatSpeed { get { return combatSpeed; } set { combatSpeed = value; } }
         public Ally SelectedHero {
             get {
                 // A negative index means no hero is selected.

@@ -493,15 +493,15 @@ namespace Darklands.Combat
         /// </summary>
         public override Actor FindTarget()
         {
-            int num = int.MaxValue;
+            int fewestAttackers = int.MaxValue;
             Actor target = null;
 
             foreach (Actor a in
                         from x in state.heroes where x != null select x as Actor
                         )
-                if (a.TargettedBy.Count < num && a.IsValidTarget(this))
+                if (a.TargettedBy.Count < fewestAttackers && a.IsValidTarget(this))
                 {
-                    num = a.TargettedBy.Count;
+                    fewestAttackers = a.TargettedBy.Count;
                     target = a;
                 }
 
@@ -542,15 +542,15 @@ namespace Darklands.Combat
         /// </summary>
         public override Actor FindTarget()
         {
-            int num = int.MaxValue;
+            int fewestAttackers = int.MaxValue;
             Actor target = null;
 
             foreach (Actor a in
                         state.enemies
                         )
-                if (a.TargettedBy.Count < num && a.IsValidTarget(this))
+                if (a.TargettedBy.Count < fewestAttackers && a.IsValidTarget(this))
                 {
-                    num = a.TargettedBy.Count;
+                    fewestAttackers = a.TargettedBy.Count;
                     target = a;
                 }
 

@@ -40,7 +40,7 @@ namespace Darklands.Combat {
         public CombatSubprogram(List<Character> heroes)
             : this(true) {
             // Every hero shares one animator instance.
-            Animator casper = CombatResourceLoader.LoadCombatSprite("E03");
+            Animator animator = CombatResourceLoader.LoadCombatSprite("E03");
             int heroCount = 0;
             foreach (Character character in heroes) {
                 Ally ally = new Ally(character, Direction.West);
@@ -48,7 +48,7 @@ namespace Darklands.Combat {
                 ally.speed = .35f;
                 // Heroes are stacked vertically 50 apart, so hero 2 stands at (600, 400).
                 ally.location = new Point(600, 300 + heroCount * 50);
-                ally.animation = casper;
+                ally.animation = animator;
                 ally._weaponDesignator = "SW";
                 ally.command = ActorCommand.Wait;
                 ally.action = Actor.ActionType.Wait;
@@ -68,7 +68,7 @@ namespace Darklands.Combat {
         public CombatSubprogram()
             : this(true) {
             string[] names = new string[] { "Aldric", "Bertram", "Conrad", "Dietmar" };
-            Animator casper = CombatResourceLoader.LoadCombatSprite("E03");
+            Animator animator = CombatResourceLoader.LoadCombatSprite("E03");
             for (int a = 0; a < 4; ++a) {
                 Ally ally = new Ally(new Character(true), Direction.West);
                 ally.character.EquipedWeapon = EquipmentDataProvider.GetNewWeapon("Longsword", 25);
@@ -79,7 +79,7 @@ namespace Darklands.Combat {
                 ally.speed = .35f;
                 // Test heroes are offset by one unit per index, so hero 3 stands at (28, 17).
                 ally.location = new Point(25 + a, 20 - a);
-                ally.animation = casper;
+                ally.animation = animator;
                 ally._weaponDesignator = "SW";
                 state.entities.Add(ally);
             }
@@ -117,7 +117,7 @@ namespace Darklands.Combat {
         /// Creates one enemy per filled hero slot, so the sides are equal in number.
         /// </summary>
         void LoadEnemies() {
-            Animator casper = CombatResourceLoader.LoadCombatSprite("E03");
+            Animator animator = CombatResourceLoader.LoadCombatSprite("E03");
             // One name for each of the MAX_HEROES hero slots.
             string[] names = new string[] { "1", "2", "3", "4", "5" };
             int heroCount = 0;
@@ -133,7 +133,7 @@ namespace Darklands.Combat {
                 // Enemies form a diagonal line 20 apart, so enemy 2 stands at (140, 190).
                 enemy.location = new Point(100 + a * 20, 150 + a * 20);
                 enemy.action = Actor.ActionType.Wait;
-                enemy.animation = casper;
+                enemy.animation = animator;
                 enemy._weaponDesignator = "CL";
                 // This overrides the Wait set above, so enemies start by looking for a target.
                 enemy.action = Actor.ActionType.FindTarget;

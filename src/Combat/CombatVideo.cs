@@ -69,25 +69,20 @@ namespace Darklands.Combat
         /// </summary>
         public static Point ScreenToMap(Point mouseLocation, Point cameraPosition, int mapHeight)
         {
-            int mapX = 0;
-            int mapY = 0;
-
-            mapY = (mouseLocation.Y + cameraPosition.Y) * 2;
-            mapX = mouseLocation.X + cameraPosition.X - CombatVideo.MAP_OFFSET_X
-                        + (mapY / 2) - 16 * mapHeight;                        
+            int mapY = (mouseLocation.Y + cameraPosition.Y) * 2;
+            int mapX = mouseLocation.X + cameraPosition.X - CombatVideo.MAP_OFFSET_X
+                        + (mapY / 2) - TILE_OFFSET * mapHeight;                        
 
             return new Point(mapX, mapY);
         }
 
         public static Point MapToScreen(PointF location, Point cameraPosition, int mapHeight)
         {
-            int mapPixelX = 0;
-            int mapPixelY = 0;
             // Negative infinity in a coordinate is replaced by zero before conversion.
             location.X = float.IsNegativeInfinity(location.X) ? 0 : location.X;
             location.Y = float.IsNegativeInfinity(location.Y) ? 0 : location.Y;
-            mapPixelY = Convert.ToInt32((cameraPosition.Y * 2 - location.Y) / -2);
-            mapPixelX = Convert.ToInt32(location.X - cameraPosition.X - location.Y / 2 + 16 * mapHeight + CombatVideo.MAP_OFFSET_X);
+            int mapPixelY = Convert.ToInt32((cameraPosition.Y * 2 - location.Y) / -2);
+            int mapPixelX = Convert.ToInt32(location.X - cameraPosition.X - location.Y / 2 + TILE_OFFSET * mapHeight + CombatVideo.MAP_OFFSET_X);
 
             return new Point(mapPixelX, mapPixelY);
         }
@@ -99,9 +94,9 @@ namespace Darklands.Combat
         public Point MapToScreen(PointF from)
         {
             return new Point(
-                    (int)(from.X * 32 + (state.map.height - from.Y) * (16))
+                    (int)(from.X * TILE_WIDTH + (state.map.height - from.Y) * TILE_OFFSET)
                     - state.cameraLocation.X,
-                    (int)(from.Y * 16)
+                    (int)(from.Y * TILE_HEIGHT)
                     - state.cameraLocation.Y);
         }
 
@@ -135,9 +130,9 @@ namespace Darklands.Combat
                 for (int y = 0; y < state.map.height; y+=2)
                 {
                     Point offset = new Point(
-                            x * TILE_WIDTH + (state.map.height - y - 2) * (16)
+                            x * TILE_WIDTH + (state.map.height - y - 2) * TILE_OFFSET
                             - state.cameraLocation.X,
-                            y * 16
+                            y * TILE_HEIGHT
                             - state.cameraLocation.Y);
 
                     // Tiles past the right or bottom edge are skipped; tiles off the left or top
@@ -176,7 +171,7 @@ namespace Darklands.Combat
             // The result only shows once the result timer reaches 2600, so the final blows and
             // knockouts play out first.
             if (state.result != CombatResult.InProgress)
-                if (state.resultTimer >= 2600)
+                if (state.resultTimer >= CombatState.RESULT_DELAY)
                     DrawResult(surface);
         }
 
@@ -505,9 +500,9 @@ namespace Darklands.Combat
         {
             float AbsoluteScreenX = state.cameraLocation.X + p.X - CombatVideo.MAP_OFFSET_X;
             float AbsoluteScreenY = state.cameraLocation.Y + p.Y;
-            float MapY = AbsoluteScreenY / 16;
-            float MapScreenOffsetX = (state.map.height - MapY) * 16;
-            float MapX = (AbsoluteScreenX - MapScreenOffsetX) / 32;
+            float MapY = AbsoluteScreenY / TILE_HEIGHT;
+            float MapScreenOffsetX = (state.map.height - MapY) * TILE_OFFSET;
+            float MapX = (AbsoluteScreenX - MapScreenOffsetX) / TILE_WIDTH;
 
             return new PointF(MapX, MapY);
         }

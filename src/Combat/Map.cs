@@ -22,7 +22,6 @@ namespace Darklands.Combat
         private double[,] aStarCost;
         private Point[,] aStarFrom;
         private PriorityQueue<Point, double> aStarQueue;
-        private static Comparison<double> cl;
 
         public Map(int width, int height)
         {
