@@ -59,8 +59,7 @@ namespace Darklands.Common
                     return _backgrounds[name];
 
                 PicFile pf = new PicFile();
-                Object o = picResourceManager.GetObject(_backgrounds[name].filename);
-                byte[] buf = (byte[])o;
+                byte[] buf = (byte[])picResourceManager.GetObject(_backgrounds[name].filename);
                 pf.Load(buf, true);
                 pf.ConvertToImage();
                 _backgrounds[name].surface = DLVideo.LoadScaledSurface(pf.Image, true);

@@ -408,9 +408,7 @@ namespace Darklands.Common
 
 		public int		Write			(byte[] NewBuf, int Len)
         {
-	        int oldLen;
-
-	        oldLen = BufLen;
+	        int oldLen = BufLen;
 	        // GrowBy extends BufLen, so the new bytes go after the old end and the read position
 	        // does not move.
 	        GrowBy(Len);	//Make sure there's enough space...
@@ -430,8 +428,6 @@ namespace Darklands.Common
 		/// <returns></returns>
 		public int		Seek			(int Pos, int From)
 		{
-			int		ret=0;
-
 			if(From == 0) { //Seek back or forward relative to current head....
 					ReadPos += Pos;
 			} else if(From < 0) { //Seek back from the end...
@@ -446,8 +442,7 @@ namespace Darklands.Common
 			if(ReadPos > BufLen) ReadPos = BufLen;
 
 			//Return the new head position
-			ret = ReadPos;
-            return ret;
+            return ReadPos;
 		}
 
 		/// <summary>
@@ -524,7 +519,6 @@ namespace Darklands.Common
 
 		private bool LoadFromFile(Stream file)
         {
-	        bool success=false;
 	        int Length;
 
 	        // Only the bytes from the stream's current position to its end are read, not the whole
@@ -539,9 +533,7 @@ namespace Darklands.Common
 	        // to what actually arrived.
 	        SetLen(Length);
 
-	        success = true;
-
-	        return success;
+	        return true;
         }
 
 		/// <summary>
@@ -552,16 +544,12 @@ namespace Darklands.Common
 
 		private bool		SaveToFile      (Stream file)
         {
-	        bool success=false;
-
 	        // This writes from offset zero regardless of ReadPos; a buffer that never held data has
 	        // no array and writes nothing.
 	        if(GetLen()>0)
 		        file.Write(buf,0,GetLen());
 
-	        success = true;
-
-	        return success;
+	        return true;
         }
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace Darklands.Common
         public bool hasArmourer;
         public bool hasSwordSmith;
         public bool hasBowyer;
-        public bool hasAlchemest;
+        public bool hasAlchemist;
         public bool hasBlacksmith;
         public bool hasMerchant;
         public bool hasTinker;
@@ -50,7 +50,7 @@ namespace Darklands.Common
         public int qualityArmourer;
         public int qualitySwordSmith;
         public int qualityBowyer;
-        public int qualityAlchemest;
+        public int qualityAlchemist;
         public int qualityBlacksmith;
         public int qualityMerchant;
         public int qualityTinker;
@@ -131,7 +131,7 @@ namespace Darklands.Common
             hasArmourer = false;
             hasSwordSmith = false;
             hasBowyer = false;
-            hasAlchemest = false;
+            hasAlchemist = false;
             hasBlacksmith = false;
             hasMerchant = false;
             hasTinker = false;
@@ -140,7 +140,7 @@ namespace Darklands.Common
             qualityArmourer = 0;
             qualitySwordSmith = 0;
             qualityBowyer = 0;
-            qualityAlchemest = 0;
+            qualityAlchemist = 0;
             qualityBlacksmith = 0;
             qualityMerchant = 0;
             qualityTinker = 0;
@@ -208,7 +208,7 @@ namespace Darklands.Common
             cityVariables["CITY_HAS_ARMOURER"] = hasArmourer.ToString();
             cityVariables["CITY_HAS_SWORDSMITH"] = hasSwordSmith.ToString();
             cityVariables["CITY_HAS_BOWYER"] = hasBowyer.ToString();
-            cityVariables["CITY_HAS_ALCHEMIST"] = hasAlchemest.ToString();
+            cityVariables["CITY_HAS_ALCHEMIST"] = hasAlchemist.ToString();
             
             cityVariables["CITY_HAS_BLACKSMITH"] = hasBlacksmith.ToString();
             cityVariables["CITY_HAS_MERCHANT"] = hasMerchant.ToString();
@@ -220,7 +220,7 @@ namespace Darklands.Common
             cityVariables["CITY_QUALITY_ARMOURER"] = qualityArmourer.ToString();
             cityVariables["CITY_QUALITY_SWORDSMITH"] = qualitySwordSmith.ToString();
             cityVariables["CITY_QUALITY_BOWYER"] = qualityBowyer.ToString();
-            cityVariables["CITY_QUALITY_ALCHEMIST"] = qualityAlchemest.ToString();
+            cityVariables["CITY_QUALITY_ALCHEMIST"] = qualityAlchemist.ToString();
 
             cityVariables["CITY_QUALITY_BLACKSMITH"] = qualityBlacksmith.ToString();
             cityVariables["CITY_QUALITY_MERCHANT"] = qualityMerchant.ToString();

@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 
-using Darklands.Common;
-
 namespace Darklands.Common
 {
     public class CityFileBase
@@ -92,7 +90,7 @@ namespace Darklands.Common
             if (fi != null)
             {
                 this.fileBits = new byte[fi.Length];
-                fi.Read(this.fileBits, 0, (int)this.fileBits.Length);
+                fi.Read(this.fileBits, 0, this.fileBits.Length);
                 retval = this.Parse(this.fileBits);
                 this.FixCities();
             }
@@ -107,7 +105,7 @@ namespace Darklands.Common
             if (fi != null)
             {
                 this.fileBits = new byte[fi.Length];
-                fi.Read(this.fileBits, 0, (int)this.fileBits.Length);
+                fi.Read(this.fileBits, 0, this.fileBits.Length);
                 retval = this.ParseDescriptions(this.fileBits);
                 this.hasDescriptions = retval;
             }
@@ -199,8 +197,8 @@ namespace Darklands.Common
             city.Magnificence = BitConverter.ToUInt16(fileBits, index);
             index = indexpoint + 0x2;
             index = indexpoint + 0x6;
-            city.ExitPoint.X = (int)BitConverter.ToUInt16(fileBits, index);
-            city.ExitPoint.Y = (int)BitConverter.ToUInt16(fileBits, index + 0x2);
+            city.ExitPoint.X = BitConverter.ToUInt16(fileBits, index);
+            city.ExitPoint.Y = BitConverter.ToUInt16(fileBits, index + 0x2);
 
             index = indexpoint + 0xA;
             city.Dock1 = BitConverter.ToInt16(fileBits, index);
@@ -280,8 +278,8 @@ namespace Darklands.Common
             }
 
             index = indexpoint + 0x22;
-            city.qualityAlchemest = fileBits[index];
-            city.hasAlchemest = !(fileBits[index] == 0);
+            city.qualityAlchemist = fileBits[index];
+            city.hasAlchemist = !(fileBits[index] == 0);
             index++;
             city.qualityMerchant = fileBits[index];
             city.hasMerchant = !(fileBits[index] == 0);
@@ -349,13 +347,10 @@ namespace Darklands.Common
             city.UniversityName = this.GetString(fileBits, index, 32, false);
             index += 32;
 
-            if (true)
-            {
-                // These two values replace the ones taken from the flag word: docks depend on the
-                // first dock index not being -1, and university on a non-empty name.
-                city.hasDocks = !(city.Dock1 == -1);
-                city.hasUniversity = (city.UniversityName != "");
-            }
+            // These two values replace the ones taken from the flag word: docks depend on the
+            // first dock index not being -1, and university on a non-empty name.
+            city.hasDocks = !(city.Dock1 == -1);
+            city.hasUniversity = (city.UniversityName != "");
             return city;
         }
 
@@ -433,13 +428,12 @@ namespace Darklands.Common
 
         public City ParseCity(int index)
         {
-            var city = this.ParseCity(this.fileBits, index * fileRecLen + 1);
-            return city;
+            return this.ParseCity(this.fileBits, index * fileRecLen + 1);
         }
 
         public City GetCity(int index)
         {
-            var city = (City)null;
+            City city = null;
             if (this.CitiesByIndex.ContainsKey(index))
             {
                 city = this.CitiesByIndex[index] as City;
@@ -450,7 +444,7 @@ namespace Darklands.Common
 
         public City GetCity(string Name)
         {
-            var city = (City)null;
+            City city = null;
             if (this.CitiesByName.ContainsKey(Name))
             {
                 city = this.CitiesByName[Name] as City;
@@ -462,7 +456,7 @@ namespace Darklands.Common
 
         public City GetCityFromXY(int x, int y)
         {
-            var city = (City)null;
+            City city = null;
             var key = this.calcEstimatedLoc(x, y);
             if (this.CitiesByLoc.ContainsKey(key))
             {

@@ -21,7 +21,7 @@ namespace Darklands.Common
         public static void LoadCommonResources()
         {
 
-            background = new Darklands.Common.BackgroundLibrary(new ResourceManager("Darklands.Common.Graphics.Pics.Background", typeof(CommonResources).Assembly) { IgnoreCase = true });
+            background = new BackgroundLibrary(new ResourceManager("Darklands.Common.Graphics.Pics.Background", typeof(CommonResources).Assembly) { IgnoreCase = true });
             illuminated = new Dictionary<char, Surface>();
             LoadIlluminated();
             LoadCities();
@@ -65,8 +65,8 @@ namespace Darklands.Common
 
             for (char begin = 'A'; begin <= 'Z'; begin++)
             {
-                // 65 is 'A', so the offsets run from 0 to 25.
-                int currentOffset = begin - 65;
+                // The offsets run from 0 for 'A' to 25 for 'Z'.
+                int currentOffset = begin - 'A';
                 int currentRow = currentOffset / PER_ROW;
                 int currentCol = currentOffset % PER_ROW;
 

@@ -57,7 +57,7 @@ namespace Darklands.Common
             string mod;
 
             if (minutes >= DAY)
-                ret += ((minutes / DAY)).ToString();
+                ret += (minutes / DAY).ToString();
 
             mod = ((minutes / HOUR) % (DAY / HOUR)).ToString();
             while (mod.Length < 2)

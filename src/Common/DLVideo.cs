@@ -27,7 +27,7 @@ namespace Darklands.Common
 
         public static Surface ResizeSurface(Surface old, bool convert)
         {
-            return ResizeSurface(old, (double)SCALE_FACTOR, convert);
+            return ResizeSurface(old, SCALE_FACTOR, convert);
         }
 
         /// <summary>
@@ -59,7 +59,6 @@ namespace Darklands.Common
         {
             // Break the text into chunks along newline characters
             var returnList = new List<String>();
-            input.Replace('\n', ' ');
             // Text is cut at newlines, and each piece is trimmed and rejoined with single spaces.
             // Line breaks in the input therefore never force a break in the output.
             var lines = input.Trim().Split(new char[]{'\n'}, StringSplitOptions.RemoveEmptyEntries);
@@ -114,12 +113,12 @@ namespace Darklands.Common
         /// </summary>
         public static void LoadFX()
         {
-            var FX = new ResourceManager("Darklands.Common.Graphics.FX.FX", typeof(CommonResources).Assembly);
+            var fxManager = new ResourceManager("Darklands.Common.Graphics.FX.FX", typeof(CommonResources).Assembly);
 
-            fx.Add("StatBlockLight", ConvertSurface(new Surface((Bitmap)FX.GetObject("statblockNew"))));
-            fx.Add("hand_combat_paused", ConvertSurface(new Surface((Bitmap)FX.GetObject("hand_combat_paused"))));
-            fx.Add("hand_combat_unpaused", ConvertSurface(new Surface((Bitmap)FX.GetObject("hand_combat_unpaused"))));
-            fx.Add("hand_adventure", ConvertSurface(new Surface((Bitmap)FX.GetObject("hand_adventure"))));
+            fx.Add("StatBlockLight", ConvertSurface(new Surface((Bitmap)fxManager.GetObject("statblockNew"))));
+            fx.Add("hand_combat_paused", ConvertSurface(new Surface((Bitmap)fxManager.GetObject("hand_combat_paused"))));
+            fx.Add("hand_combat_unpaused", ConvertSurface(new Surface((Bitmap)fxManager.GetObject("hand_combat_unpaused"))));
+            fx.Add("hand_adventure", ConvertSurface(new Surface((Bitmap)fxManager.GetObject("hand_adventure"))));
 
             // Magenta pixels in the hand cursors are drawn as see-through.
             fx["hand_combat_paused"].TransparentColor = Color.Magenta;

@@ -18,7 +18,7 @@ namespace Darklands.Common
 	{
 		public MainMenuSubprogram()
 		{
-			Darklands.UI.Controls.TextButton btnNewWorld = new TextButton("Create a New World");
+			TextButton btnNewWorld = new TextButton("Create a New World");
 			btnNewWorld.Click += new EventHandler<MouseButtonEventArgs>(CreateNewWorldClick);
 
 			menu.Spacing = 20;

@@ -32,13 +32,13 @@ namespace Darklands.Common {
 			newcharacter.NickName = old.short_name;
 			
 			for (int i = 0; i < newcharacter.CurrentStats.Length; i++)
-				newcharacter.CurrentStats [(Stat)i] = (int)old.curr_attrs [i];
+				newcharacter.CurrentStats [(Stat)i] = old.curr_attrs [i];
 			
 			for (int i = 0; i < newcharacter.MaximumStats.Length; i++)
-				newcharacter.MaximumStats [(Stat)i] = (int)old.max_attrs [i];
+				newcharacter.MaximumStats [(Stat)i] = old.max_attrs [i];
 			
 			for (int i = 0; i < newcharacter.Skills.Length; i++)
-				newcharacter.Skills [(Skill)i] = (int)old.skills [i];
+				newcharacter.Skills [(Skill)i] = old.skills [i];
 
 			return newcharacter;
 		}

@@ -2,7 +2,6 @@
 
 namespace Darklands.Common
 {
-using Darklands.Common;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -85,8 +84,6 @@ using System.Drawing;
             buf.ResetRead();
             while((buf.GetReadPos() < buf.GetLen()))
             {
-                Code = 0;
-                Len = 0;
                 Code = buf.ReadUInt16();
                 Len = buf.ReadUInt16();
 
@@ -135,8 +132,6 @@ using System.Drawing;
             buf.ResetRead();
             while((buf.GetReadPos() < buf.GetLen()))
             {
-                Code = 0;
-                Len = 0;
                 Code = buf.ReadUInt16();
                 Len = buf.ReadUInt16();
 
@@ -626,11 +621,7 @@ using System.Drawing;
 			while(DecodedBytesStackCount > 0)
 		    {
 			    // output the bytes
-				    Out.WriteByte
-                        (
-                            (Byte) DecodedBytesStack[--DecodedBytesStackCount]
-                        )
-				    ;
+			    Out.WriteByte((Byte)DecodedBytesStack[--DecodedBytesStackCount]);
                 System.Diagnostics.Debug.Assert(DecodedBytesStackCount >= 0);
             }
 
@@ -660,7 +651,6 @@ using System.Drawing;
 		    ReadData = In.ReadByte();
 		    if(ReadData == 0x90)
 		    {
-			    RunLength = 0;
 			    RunLength = In.ReadByte();
 			    RunLength--;
 			    if(RunLength == -1)

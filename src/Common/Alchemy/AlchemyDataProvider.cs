@@ -35,32 +35,32 @@ namespace Darklands.Common.Alchemy
         {
             // Formulae are grouped by exact quality value; a formula with any other quality is
             // never picked here.
-            var eleventh = Formulae.Where(f => f.Quality == 25).ToList();
-            var twelth = Formulae.Where(f => f.Quality == 35).ToList();
-            var tenth = Formulae.Where(f => f.Quality == 45).ToList();
+            var quality25 = Formulae.Where(f => f.Quality == 25).ToList();
+            var quality35 = Formulae.Where(f => f.Quality == 35).ToList();
+            var quality45 = Formulae.Where(f => f.Quality == 45).ToList();
             
             // Next(1, 10000) gives 1 to 9999, so 7586 of 9999 rolls (about 76%) pick quality 25,
             // 2010 (about 20%) pick 35, and 403 (about 4%) pick 45.
-            var chanceeleventh = random.Next(1, 10000);
+            var roll = random.Next(1, 10000);
 
-            var formula = default(Formula);
+            Formula formula;
 
-            if (chanceeleventh < 7587)
+            if (roll < 7587)
             {
-                formula = GetFormula(eleventh);
+                formula = GetFormula(quality25);
             }
-            else if (chanceeleventh < 9597)
+            else if (roll < 9597)
             {
-                formula = GetFormula(twelth);
+                formula = GetFormula(quality35);
             }
             else
             {
-                formula = GetFormula(tenth);
+                formula = GetFormula(quality45);
             }
 
             // Redraws by recursion until it finds a formula the character lacks. A character who
             // knows every formula in all three groups gets none.
-            if (eleventh.Concat(twelth).Concat(tenth).All(f => character.Formulae.Contains(f.Name)))
+            if (quality25.Concat(quality35).Concat(quality45).All(f => character.Formulae.Contains(f.Name)))
                 return null;
             return !character.Formulae.Contains(formula.Name) ? formula : GetRandomFormula(character);
         }

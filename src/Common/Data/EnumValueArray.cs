@@ -75,11 +75,11 @@ namespace Darklands.Common.Data
             while (reader.NodeType != XmlNodeType.EndElement) {
                 // Each element name must match an enum member; an unknown name makes Enum.Parse
                 // throw, and this happens outside the try.
-                E Stat = (E)Enum.Parse(typeof(E), reader.Name);
+                E key = (E)Enum.Parse(typeof(E), reader.Name);
                 try {
                     // ReadElementContentAs moves past the element, which is what advances this
                     // loop.
-                    this[Stat] = (V)reader.ReadElementContentAs(typeof(V), this.xmlNamespaceResolver);
+                    this[key] = (V)reader.ReadElementContentAs(typeof(V), this.xmlNamespaceResolver);
                 }
                 catch (Exception ex) {
                     throw new Exception("There was a problem reading an xml element.  You may need to implement a new IXmlNamespaceResolver and " +
@@ -94,12 +94,11 @@ namespace Darklands.Common.Data
         /// </summary>
         /// <param name="writer"></param>
         public void WriteXml(System.Xml.XmlWriter writer) {
-            XmlSerializer serializer = new XmlSerializer(typeof(int));
-            foreach (E Stat in Keys) {
+            foreach (E key in Keys) {
                 // For a value type such as int this is never null, so every key is written.
-                if (this[Stat] != null) {
-                    writer.WriteStartElement(Stat.ToString());
-                    writer.WriteValue(this[Stat]);
+                if (this[key] != null) {
+                    writer.WriteStartElement(key.ToString());
+                    writer.WriteValue(this[key]);
                     writer.WriteEndElement();
                 }
             }
