@@ -153,12 +153,12 @@ namespace Darklands.UI
             {
                 // This reads the field rather than the Buttons property, so it throws if Buttons
                 // has never been accessed.
-                buttonsAtPoint = InputManager.buttons.Where(b => b.Boundaries.Contains(point) && b.IsVisible && b.IsActive).ToList<TextButton>();
+                buttonsAtPoint = InputManager.buttons.Where(b => b.Boundaries.Contains(point) && b.IsVisible && b.IsActive).ToList();
             }
 
             // Overlapping visible, active buttons are treated as a layout error rather than
             // choosing one of them.
-            if (buttonsAtPoint.Count() > 1)
+            if (buttonsAtPoint.Count > 1)
             {
                 throw new Exception("Error determining which button the mouse is over.  Please make sure no buttons are overlapping.");
             }

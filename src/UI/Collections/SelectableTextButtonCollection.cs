@@ -23,7 +23,7 @@ namespace Darklands.UI.Collections
         /// Running sum of the extra pixels from SpacingExceptions, added to every button placed
         /// after an exception.
         /// </summary>
-        private int bumper = 0;
+        private int accumulatedSpacing = 0;
 
         private Point topLeft, nextTopLeft;
         private int? selectedIndex;
@@ -159,7 +159,7 @@ namespace Darklands.UI.Collections
 
         #region Keyboard Functions
 
-        internal void KeyPressed(KeyboardEventArgs e)
+        internal new void KeyPressed(KeyboardEventArgs e)
         {
             // Only react while this section is active.
             if (this.isActive)
@@ -178,7 +178,7 @@ namespace Darklands.UI.Collections
             }
         }
 
-        public event EventHandler<KeyboardEventArgs> KeyDown
+        public new event EventHandler<KeyboardEventArgs> KeyDown
         {
             add { onKeyDown += value; }
             remove { onKeyDown -= value; }
@@ -263,13 +263,13 @@ namespace Darklands.UI.Collections
             // {2: 10}, adding the third button moves every later button 10 pixels down.
             if (this.SpacingExceptions.Keys.Contains(this.Count))
             {
-                this.bumper += this.SpacingExceptions[this.Count];
+                this.accumulatedSpacing += this.SpacingExceptions[this.Count];
             }
 
             // The next Y comes from this button's height times the count, so buttons of different
             // heights may not stack evenly. Example: topLeft.Y 100, height 20, spacing 3, second
             // add gives 100 + 23 × 2 = 146.
-            this.nextTopLeft = new Point(this.topLeft.X, this.topLeft.Y + ((size.Height + this.Spacing) * (this.Count + 1)) + this.bumper);
+            this.nextTopLeft = new Point(this.topLeft.X, this.topLeft.Y + ((size.Height + this.Spacing) * (this.Count + 1)) + this.accumulatedSpacing);
 
             button.Click += new EventHandler<MouseButtonEventArgs>(this.ButtonClicked);
             this.buttonList.Add(button);
@@ -329,7 +329,7 @@ namespace Darklands.UI.Collections
             // The next buttons start a fresh menu from the top.
             this.selectedIndex = null;
             this.nextTopLeft = this.topLeft;
-            this.bumper = 0;
+            this.accumulatedSpacing = 0;
         }
 
         public bool Contains(SelectableTextButton item)

@@ -59,7 +59,7 @@ namespace Darklands.UI.Controls
         /// Adds a button to the menu list.
         /// </summary>
         /// <param name="button">Button to be added to the menu list.</param>
-        public void Add(TextButton button)
+        public new void Add(TextButton button)
         {
             Rectangle boundary = button.Boundaries;
             Size size = boundary.Size;
@@ -81,7 +81,7 @@ namespace Darklands.UI.Controls
         /// Adds each value in buttons to this Menu.
         /// </summary>
         /// <param name="buttons">Collection of buttons to be added.</param>
-        public void AddRange(IEnumerable<TextButton> buttons)
+        public new void AddRange(IEnumerable<TextButton> buttons)
         {
             foreach (TextButton button in buttons)
             {

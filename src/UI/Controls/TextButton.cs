@@ -98,22 +98,22 @@ namespace Darklands.UI.Controls
                 // Offset is the new point minus the current top-left. Example: bounds at (10,20)
                 // moved to (50,20) gives offset (40,0), applied to the button and every child
                 // text.
-                Point offset = new Point(-(Boundaries.Left - value.X), -(Boundaries.Top - value.Y));
+                Point offset = new Point(value.X - Boundaries.Left, value.Y - Boundaries.Top);
 
-                Point newLocaBoundaries = Boundaries.Location;
+                Point newLocation = Boundaries.Location;
                 Rectangle newBoundaries = Boundaries;
-                newLocaBoundaries.Offset(offset);
-                newBoundaries.Location = newLocaBoundaries;
+                newLocation.Offset(offset);
+                newBoundaries.Location = newLocation;
                 Boundaries = newBoundaries;
 
                 foreach (Text textControl in textControls)
                 {
-                    Point newLoca = textControl.Boundaries.Location;
-                    Rectangle newBoundaries2 = textControl.Boundaries;
-                    newLoca.Offset(offset);
-                    newBoundaries2.Location = newLoca;
-                    textControl.Boundaries = newBoundaries2;
-                    textControl.Location = newLoca;
+                    Point newTextLocation = textControl.Boundaries.Location;
+                    Rectangle newTextBoundaries = textControl.Boundaries;
+                    newTextLocation.Offset(offset);
+                    newTextBoundaries.Location = newTextLocation;
+                    textControl.Boundaries = newTextBoundaries;
+                    textControl.Location = newTextLocation;
                 }
                 location = value;
             }
