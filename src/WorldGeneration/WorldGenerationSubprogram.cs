@@ -21,10 +21,10 @@ namespace Darklands.WorldGeneration
         /// Everything added here is disposed together by Dispose(true).
         /// </summary>
         private List<IDisposable> disposableItems = new List<IDisposable>();
-        private Surface backround = new Surface(@"Data\Graphics\NewWorld.png");
+        private Surface background = new Surface(@"Data\Graphics\NewWorld.png");
 
-        private Darklands.UI.Collections.SelectableTextButtonCollection bclAvailableHeroes;
-        private Darklands.UI.Collections.SelectableTextButtonCollection bclPartyMembers;
+        private SelectableTextButtonCollection bclAvailableHeroes;
+        private SelectableTextButtonCollection bclPartyMembers;
 
         private Menu menu;
         private TextButton btnCreateCharacter;
@@ -39,7 +39,7 @@ namespace Darklands.WorldGeneration
         public void Draw(Surface surface)
         {
             // The background is blitted first so the menu and both lists draw on top of it.
-            surface.Blit(backround);
+            surface.Blit(background);
 
             menu.Draw(surface);
             bclAvailableHeroes.Draw(surface);
@@ -73,7 +73,7 @@ namespace Darklands.WorldGeneration
             menu.Add(btnBeginAdventure);
 
             disposableItems.Add(menu);
-            disposableItems.Add(backround);
+            disposableItems.Add(background);
 
             bclAvailableHeroes = new SelectableTextButtonCollection(400, 42);
             bclAvailableHeroes.Name = "AvailableList";
