@@ -16,7 +16,6 @@ namespace SdlDotNet.Audio
         /// </summary>
         public AudioException()
         {
-            Generate();
         }
 
         public AudioException(string message) :

@@ -9,7 +9,7 @@ namespace SdlDotNet.Core
     /// by the Tao sdl.net bindings. 
     /// </summary>
     [Serializable]
-    public class SdlException : System.Exception
+    public class SdlException : Exception
     {
         public SdlException() :
             base(Generate().Message)
