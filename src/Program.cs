@@ -3,22 +3,8 @@ using System.IO;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.IO;
 using System.Reflection;
-using System.IO;
-using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Linq;
-using System.Collections.Generic;
-using System.Linq;
-using System.Collections.Generic;
-using System.Linq;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
 using System.Runtime.CompilerServices;
 using Tao.Sdl;
 using SdlDotNet.Graphics;
@@ -101,8 +87,8 @@ namespace Darklands
 
 			// The window and the back buffer must stay the same size, because Tick copies the
 			// whole buffer onto the window each frame.
-			screen = SdlDotNet.Graphics.Video.SetVideoMode(640, 400);
-			surface = new SdlDotNet.Graphics.Surface(640, 400);
+			screen = SdlDotNet.Graphics.Video.SetVideoMode(DLVideo.SURFACE_X, DLVideo.SURFACE_Y);
+			surface = new SdlDotNet.Graphics.Surface(DLVideo.SURFACE_X, DLVideo.SURFACE_Y);
 			SdlDotNet.Graphics.Video.WindowCaption = "Darklands Remake";
 
 			manager = new SubprogramManager();
@@ -182,7 +168,7 @@ namespace Darklands
 			{
 				// Shifts the image up by 2 pixels: a pointer at (100, 50) blits the image at (100,
 				// 48).
-				Point hotSpot = new Point(0, - 2);
+				Point hotSpot = new Point(0, -2);
 				Point pos = SdlDotNet.Input.Mouse.MousePosition;
 				// The paused image is used only while a combat subprogram is paused.
 				if (subProgram is Combat.CombatSubprogram && (subProgram as Combat.CombatSubprogram).IsPaused)
@@ -210,7 +196,7 @@ namespace Darklands
 			// The hero list always has five slots. Slots 0 to 3 get fresh characters and slot 4
 			// stays null.
 			GlobalState.heroes = new List<Common.Character>();
-			for (int i = 0; i < 5; ++i)
+			for (int i = 0; i < GlobalState.MAX_HEROES; ++i)
 				GlobalState.heroes.Add(null);
 
 			GlobalState.heroes[0] = new Common.Character();
@@ -219,7 +205,7 @@ namespace Darklands
 			GlobalState.heroes[3] = new Common.Character();
 
 			// Starting time of 12 * 60 = 720, set before the save is loaded.
-			GlobalState.time = 12 * 60;
+			GlobalState.time = 12 * DLCommon.HOUR;
 
             // Save path is relative to the working directory.
             OriginalSaveLoader.Load("Save\\DKSAVE0.SAV");
@@ -243,15 +229,15 @@ namespace Darklands
                 occupations.Create();
             }
 
-            if (occupations.GetFiles().Count() < 1)
+            if (occupations.GetFiles().Length < 1)
             {
                 // Write out available occupations.
-                System.Reflection.FieldInfo[] occupationFields = typeof(CharacterGeneration.Occupations).GetFields();
+                FieldInfo[] occupationFields = typeof(CharacterGeneration.Occupations).GetFields();
 
                 // Writes occupation data for every public field name of Occupations.
-                foreach (FieldInfo occupaction in occupationFields)
+                foreach (FieldInfo occupation in occupationFields)
                 {
-                    CharacterGeneration.OccupationManager.WriteOccupationDataToFile(occupaction.Name);
+                    CharacterGeneration.OccupationManager.WriteOccupationDataToFile(occupation.Name);
                 }
             }
 
@@ -260,7 +246,7 @@ namespace Darklands
                 weapons.Create();
             }
 
-            if (weapons.GetFiles().Count() < 1)
+            if (weapons.GetFiles().Length < 1)
             {
                 // Write out weapons from text document
                 Common.WeaponTableParser.Parse(new FileInfo(@"Data\darklandsWeapons.txt"));
@@ -271,7 +257,7 @@ namespace Darklands
                 armor.Create();
             }
 
-            if (armor.GetFiles().Count() < 1)
+            if (armor.GetFiles().Length < 1)
             {
                 Common.ArmorTableParser.Parse(new FileInfo(@"Data\darklandsArmor.txt"));
             }
@@ -281,7 +267,7 @@ namespace Darklands
                 saints.Create();
             }
 
-            if (saints.GetFiles().Count() < 1)
+            if (saints.GetFiles().Length < 1)
             {
                 Common.Religion.SaintsListParser.Parse(new FileInfo(@"Religion\Data\darklandsSaints.txt"));
             }

@@ -122,9 +122,9 @@ namespace Darklands
 
                         // Pad the list with null entries up to the full
                         // party size.
-                        if (heroesCount < 5)
+                        if (heroesCount < GlobalState.MAX_HEROES)
                         {
-                            for (int i = 0; i < 5 - heroesCount; ++i)
+                            for (int i = 0; i < GlobalState.MAX_HEROES - heroesCount; ++i)
                             {
                                 GlobalState.heroes.Add(null);
                             }
