@@ -452,23 +452,23 @@ namespace Darklands.Combat
         /// </summary>
         public virtual string GetSequenceString()
         {
-            string f = DLCommon.DIRECTION_NAMES[(int)Facing].ToLower();
+            string facing = DLCommon.DIRECTION_NAMES[(int)Facing].ToLower();
             switch (action)
             {
                 case ActionType.Walk:
-                    return String.Format("walk_{0}_{1}", f, WeaponDesignator());
+                    return String.Format("walk_{0}_{1}", facing, WeaponDesignator());
                 case ActionType.Knockback:
-                    return String.Format("stand_{0}_{1}", f, WeaponDesignator());
+                    return String.Format("stand_{0}_{1}", facing, WeaponDesignator());
                 case ActionType.Duel:
-                    return String.Format("duel_{0}_{1}", f, WeaponDesignator());
+                    return String.Format("duel_{0}_{1}", facing, WeaponDesignator());
                 case ActionType.Strike:
-                    return String.Format("strike_{0}_{1}", f, WeaponDesignator());
+                    return String.Format("strike_{0}_{1}", facing, WeaponDesignator());
                 case ActionType.KO:
-                    return String.Format("ko_{0}", f);
+                    return String.Format("ko_{0}", facing);
                 case ActionType.Wait:
-                    return String.Format("stand_{0}_{1}", f, WeaponDesignator());                
+                    return String.Format("stand_{0}_{1}", facing, WeaponDesignator());                
                 default:
-                    return String.Format("stand_{0}_{1}", f, WeaponDesignator());                   
+                    return String.Format("stand_{0}_{1}", facing, WeaponDesignator());                   
             }
         }
 
@@ -477,8 +477,8 @@ namespace Darklands.Combat
         /// </summary>
         public virtual string GetPortraitSequenceString()
         {
-            string f = DLCommon.DIRECTION_NAMES[(int)Direction.South].ToLower();
-                return String.Format("stand_{0}_{1}", f, WeaponDesignator());            
+            string facing = DLCommon.DIRECTION_NAMES[(int)Direction.South].ToLower();
+                return String.Format("stand_{0}_{1}", facing, WeaponDesignator());            
         }
 
     }

@@ -19,7 +19,7 @@ namespace Darklands.Combat {
         internal int value, ttl;
         internal PointF screenOffset;
         static SdlDotNet.Graphics.Font font;
-        TextSprite ts;
+        TextSprite text;
 
         /// <summary>
         /// Starts the number at the top of the entity's sprite, using its position minus the sprite
@@ -42,14 +42,14 @@ namespace Darklands.Combat {
                 font = new SdlDotNet.Graphics.Font("Graphics\\Arial.ttf", 16);
             // Friendly damage is drawn white and hostile damage red; the text is fixed here, so
             // value changes later are not shown.
-            ts = new TextSprite(value.ToString(), font, friendly ? Color.White : Color.Red);
+            text = new TextSprite(value.ToString(), font, friendly ? Color.White : Color.Red);
         }
 
         internal void Update(int ticksElapsed) {
             ttl -= ticksElapsed;
             // An expired number is removed right after this update, so its text is let go here.
             if (ttl < 0)
-                ts.Surface.Dispose();
+                text.Surface.Dispose();
             // Drift is per call rather than per tick, so the rise speed depends on the update
             // rate.
             location.Y -= .5f;
@@ -58,8 +58,8 @@ namespace Darklands.Combat {
         internal void Draw(Surface s) {
             // Centers the text horizontally on the location, then shifts it left by the map offset,
             // as CombatVideo.DrawEntity does for the sprites.
-            Point p = new Point((int)(location.X - ts.Width / 2 - CombatVideo.MAP_OFFSET_X), (int)(location.Y + screenOffset.Y));
-            s.Blit(ts, p);
+            Point p = new Point((int)(location.X - text.Width / 2 - CombatVideo.MAP_OFFSET_X), (int)(location.Y + screenOffset.Y));
+            s.Blit(text, p);
         }
     }
     

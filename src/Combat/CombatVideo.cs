@@ -287,12 +287,12 @@ namespace Darklands.Combat
             int statBarHeight = 30;
             int statBarSpace = 26;
             int targetBarX = 50;
-            int statBarWidth2 = 2;
+            int targetBarWidth = 2;
             int numberX = 12;
             int statNumberX = 46;
             int numberY = 58 + blockOffset;
             int nameX = 10;
-            int idY = 4 + blockOffset;
+            int nameY = 4 + blockOffset;
             int charX = 24;
             int charY = 8 + 10 + blockOffset;
 
@@ -316,7 +316,7 @@ namespace Darklands.Combat
                 charColor = deSelHeroColor;
 
             TextSprite charName = new TextSprite(actor.character.NickName, bigfont, charColor);
-            surface.Blit(charName, new Point(nameX, idY));
+            surface.Blit(charName, new Point(nameX, nameY));
             charName.Surface.Dispose();
 
             string status = "-";
@@ -414,10 +414,10 @@ namespace Darklands.Combat
                 // Endurance and Divine Favor in the same colors.
                 if (actor.target != null)
                 {
-                    double enRatio2 = ((double)actor.target.character.CurrentStats[Stat.Strength]) /
+                    double targetEnRatio = ((double)actor.target.character.CurrentStats[Stat.Strength]) /
                             actor.target.character.MaximumStats[Stat.Strength];
-                    height = (int)(statBarHeight * (1.0 - enRatio2));
-                    for (int i = 0; i < statBarWidth2; i++)
+                    height = (int)(statBarHeight * (1.0 - targetEnRatio));
+                    for (int i = 0; i < targetBarWidth; i++)
                     {
                         for (int j = 0; j < statBarHeight; j++)
                         {
@@ -427,9 +427,9 @@ namespace Darklands.Combat
                         }
                     }
 
-                    double ftRatio2 = ((double)actor.target.character.CurrentStats[Stat.Endurance]) / actor.target.character.MaximumStats[Stat.Endurance];
-                    height = (int)(statBarHeight * (1.0 - ftRatio2));
-                    for (int i = 0; i < statBarWidth2; i++)
+                    double targetFtRatio = ((double)actor.target.character.CurrentStats[Stat.Endurance]) / actor.target.character.MaximumStats[Stat.Endurance];
+                    height = (int)(statBarHeight * (1.0 - targetFtRatio));
+                    for (int i = 0; i < targetBarWidth; i++)
                     {
                         for (int j = 0; j < statBarHeight; j++)
                         {
@@ -439,9 +439,9 @@ namespace Darklands.Combat
                         }
                     }
 
-                    double dfRatio2 = ((double)actor.target.character.CurrentStats[Stat.DivineFavor]) / actor.target.character.MaximumStats[Stat.DivineFavor];
-                    height = (int)(statBarHeight * (1.0 - dfRatio2));
-                    for (int i = 0; i < statBarWidth2; i++)
+                    double targetDfRatio = ((double)actor.target.character.CurrentStats[Stat.DivineFavor]) / actor.target.character.MaximumStats[Stat.DivineFavor];
+                    height = (int)(statBarHeight * (1.0 - targetDfRatio));
+                    for (int i = 0; i < targetBarWidth; i++)
                     {
                         for (int j = 0; j < statBarHeight; j++)
                         {
