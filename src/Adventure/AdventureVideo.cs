@@ -224,15 +224,15 @@ namespace Darklands.Adventure
 
 					List<string> otext = DLVideo.WordWrap(option.text, MAX_TEXT_WIDTH, font);
 
-					for (int ot = 0; ot < otext.Count; ot++)
+					for (int lineIndex = 0; lineIndex < otext.Count; lineIndex++)
 					{
-						text = otext[ot];
+						text = otext[lineIndex];
 
 						int begin = TEXT_X;
 						// Only the first wrapped line gets the "..." prefix; later lines are
 						// indented by its width so they line up under the text.
-						text = ot == 0 ? "..." + text : text;
-						begin += ot == 0 ? 0 : font.SizeText("...").Width;
+						text = lineIndex == 0 ? "..." + text : text;
+						begin += lineIndex == 0 ? 0 : font.SizeText("...").Width;
 
 						TextSprite sprite = new TextSprite(text, font, use, true,
 							new Point(begin, optionsStart + LINE_HEIGHT * displayed + SPACER_HEIGHT * displayedSpacers));
